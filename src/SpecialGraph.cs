@@ -11,7 +11,7 @@ using System.Collections;
 [Serializable]
 public class SpecialGraph : MonoBehaviour
 {		
-	private q main;
+	private Main main;
 	
 	public static	 string _t(string text)
 	{
@@ -24,7 +24,7 @@ public class SpecialGraph : MonoBehaviour
 	{
 		// Every builder calls into main, so Start must have run before any of them. main is found
 		// through the "Main" component on the main camera.
-		main = ((q)((Component)Camera.main).GetComponent("Main"));
+		main = ((Main)((Component)Camera.main).GetComponent("Main"));
 	}
 	
 	public virtual void  Update()
@@ -215,7 +215,7 @@ public class SpecialGraph : MonoBehaviour
 				object origin = Api.getNodeByIndex(i - 1);
 				object end = Api.getNodeByIndex(i);
 
-                q mainScript = main;
+                Main mainScript = main;
                 object originObject = origin;
                 if (!(originObject is GameObject))
                 {
@@ -234,7 +234,7 @@ public class SpecialGraph : MonoBehaviour
 				if (i == nodes.length - 1)
 				{
 					var first = Api.getNodeByIndex(0);
-                    q closingMain = main;
+                    Main closingMain = main;
                     object lastObject = end;
                     if (!(lastObject is GameObject))
                     {
@@ -286,7 +286,7 @@ public class SpecialGraph : MonoBehaviour
 				object origin = Api.getNodeByIndex(i - 1);
 				object end = Api.getNodeByIndex(i);
 
-                q mainScript = main;
+                Main mainScript = main;
                 object originObject = origin;
                 if (!(originObject is GameObject))
                 {
@@ -305,7 +305,7 @@ public class SpecialGraph : MonoBehaviour
 					// The rim closes back to index 1, the first rim node, not to the hub at index
 					// 0.
 					var first = Api.getNodeByIndex(1);
-                    q closingMain = main;
+                    Main closingMain = main;
                     object lastObject = end;
                     if (!(lastObject is GameObject))
                     {
@@ -334,7 +334,7 @@ public class SpecialGraph : MonoBehaviour
 		{
 			object end = Api.getNodeByIndex(j);
 
-            q hubMain = main;
+            Main hubMain = main;
             object hubObject = nactual;
             if (!(hubObject is GameObject))
             {
@@ -377,7 +377,7 @@ public class SpecialGraph : MonoBehaviour
 		{
 			object end = Api.getNodeByIndex(i);
 
-            q hubMain = main;
+            Main hubMain = main;
             object hubObject = nactual;
             if (!(hubObject is GameObject))
             {
@@ -516,7 +516,7 @@ public class SpecialGraph : MonoBehaviour
                     }
                     if (!Api.edgeExists(originNode, (GameObject)endObject))
                     {
-                        q edgeMain = main;
+                        Main edgeMain = main;
                         object edgeOriginObject = origin;
                         if (!(edgeOriginObject is GameObject))
                         {
@@ -667,7 +667,7 @@ public class SpecialGraph : MonoBehaviour
                         }
                         if (!Api.edgeExists(originNode, (GameObject)endObject))
                         {
-                            q edgeMain = main;
+                            Main edgeMain = main;
                             object edgeOriginObject = origin;
                             if (!(edgeOriginObject is GameObject))
                             {
@@ -706,7 +706,7 @@ public class SpecialGraph : MonoBehaviour
                         }
                         if (!Api.edgeExists(verOriginNode, (GameObject)verEndObject))
                         {
-                            q verEdgeMain = main;
+                            Main verEdgeMain = main;
                             object verEdgeOriginObject = origin;
                             if (!(verEdgeOriginObject is GameObject))
                             {
