@@ -42,9 +42,10 @@ public class Scene
 		return scene;
 	}
 
-	/// <summary>Runs frames until no coroutine is waiting.</summary>
+	/// <summary>Runs one frame (the Start of components just added), then frames until no coroutine is waiting.</summary>
 	public void RunUntilIdle()
 	{
+		Frames.Run(1);
 		Frames.RunUntil(() => Frames.idle);
 	}
 

@@ -5,6 +5,19 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+static class TestSetup
+{
+	/// <summary>The tests keep their PlayerPrefs in a file of their own and read in the invariant culture (English).</summary>
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Init()
+	{
+		PlayerPrefs.path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "graph-tests-" + Environment.ProcessId + ".prefs");
+		System.IO.File.Delete(PlayerPrefs.path);
+		System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+	}
+}
+
 /// <summary>
 /// Builds graphs for the tests through the scene as the host builds it. An edge list reads
 /// "1-2 2-3:5 3-3 4": nodes by name (made as they first appear, on a circle), an optional weight

@@ -1,0 +1,22 @@
+using System.IO;
+using Xunit;
+
+public class HostTests
+{
+	[Fact]
+	public void SessionBuildsRunsReportsAndRefusesALockedAlgorithm()
+	{
+		StringWriter output = new StringWriter();
+		new Host(output).Run(new StringReader("cycle 4\nedge 1 3\nalgorithm breadth_first\nstep\nalgorithm breadth_first 1\nrun\nstats\nshow\nalgorithm dijkstra 1 2\nquit\nnew\n"));
+		string text = output.ToString();
+		Assert.Contains("Cycle: Nodes: 4, Edges: 4", text);
+		Assert.Contains("Select the start node", text);
+		Assert.Contains("Breadth-first search", text);
+		Assert.Matches("Node visit order: \\(1, 2, [34], [34]\\)", text);
+		Assert.Contains("Graph type: undirected, unweighted, simple\nNodes: 4\nEdges: 5\nConnected components: 1\nEulerian graph: No\nSemi-Eulerian graph: Yes\nDegrees: 3, 2, 3, 2\n", text.Replace("\r", ""));
+		Assert.Contains("\t1 => (2, 4, 3)", text);
+		Assert.Contains("node 3 \"3\" at (0.0, -9.0, 0.0) fill rgb(255,0,0) selected", text);
+		Assert.Contains("edge 1-3 weight 1 line rgb(255,0,0) selected points 2", text);
+		Assert.EndsWith("This algorithm is available in the full version", text.Trim().Substring(0, text.Trim().LastIndexOf(" of ")));
+	}
+}
