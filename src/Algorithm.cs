@@ -77,6 +77,10 @@ public class Algorithm : MonoBehaviour {
     float[] eccentricities;
     float current_distance;
 
+    // Ford-Fulkerson: the flow on each edge, indexed as Api.getAllEdges, and the flow sent so far.
+    float[] flow;
+    float max_flow;
+
     public virtual string _t(string text)
     {
         // Appending string.Empty turns a null result from the localizer into an empty string, so
@@ -1145,8 +1149,13 @@ public class Algorithm : MonoBehaviour {
             case algorithms.FordFulkerson:
                 node_stack.Push(main.algorithm_start_node);
 
+                node_aux_stack.Push(main.algorithm_start_node);
+                flow = new float[Api.getAllEdges().length];
+                max_flow = 0;
+
                 NodeScript = (Node)main.algorithm_start_node.GetComponent("Node");
                 NodeScript.selected = false;
+                NodeScript.distance = float.PositiveInfinity;
                 NodeScript = (Node)main.algorithm_end_node.GetComponent("Node");
                 NodeScript.selected = false;
                 main.setNodeColor(main.algorithm_end_node, Color.blue, Color.white);
@@ -1202,42 +1211,77 @@ public class Algorithm : MonoBehaviour {
             switch (currentAlgorithm)
             {
                 case algorithms.FordFulkerson:
-                    // Follows the heaviest edge that is not yet selected and leaves the node on
-                    // top of the stack. The new end node is pushed, so the walk continues from
-                    // there on the next step. When no such edge exists, nothing is pushed and
-                    // finished is not set here.
+                    // Labelling method: the node on top of the stack follows the usable edge with
+                    // the most capacity left to a node not yet labelled in this round, forwards
+                    // while capacity remains on it or backwards while it carries flow. A node with
+                    // nothing left to follow is backed out of. Once the end node is labelled, its
+                    // capacity is sent along the predecessors and the labelling starts again.
                     current_node = (GameObject)node_stack[node_stack.length - 1];
                     main.selectNode(current_node, colorBold, Color.white, false);
+                    NodeScript = (Node)current_node.GetComponent("Node");
 
-                    int max_weight = -999;
-                    GameObject max_weight_edge = null;
-                    bool found = false;
-                    foreach (object edge_n in Api.getAllEdges())
+                    float max_weight = 0;
+                    int max_weight_edge = -1;
+                    for (i = 0; i < all_edges.length; i++)
                     {
-                        edge = (GameObject)edge_n;
-                        EdgeScript = (Edge)edge.GetComponent("Edge");
-                        if (!EdgeScript.selected && EdgeScript.weight > max_weight && EdgeScript.origin == current_node)
+                        EdgeScript = (Edge)((GameObject)all_edges[i]).GetComponent("Edge");
+                        bool forward = EdgeScript.origin == current_node;
+                        float remaining = forward ? EdgeScript.weight - flow[i] : flow[i];
+                        if ((forward || EdgeScript.end == current_node) && remaining > max_weight && !Api.inArray(forward ? EdgeScript.end : EdgeScript.origin, node_aux_stack))
                         {
-                            // The weight is truncated to int, so fractional capacities are rounded
-                            // toward zero in the label.
-                            max_weight = (int)EdgeScript.weight;
-                            max_weight_edge = edge;
-                            found = true;
+                            max_weight = remaining;
+                            max_weight_edge = i;
+                            nextnode = forward ? EdgeScript.end : EdgeScript.origin;
                         }
                     }
 
-                    if (found)
+                    if (max_weight_edge != -1)
                     {
-                        Api.selectEdge(max_weight_edge, colorBold, false);
+                        Api.selectEdge((GameObject)all_edges[max_weight_edge], colorBold, false);
+                        float capacity = NodeScript.distance < max_weight ? NodeScript.distance : max_weight;
+                        ((Node)nextnode.GetComponent("Node")).distance = capacity;
+                        Api.setCustomLabel(nextnode, "[" + capacity + "," + Api.getNodeLabel(current_node) + "]");
+                        addLog(_t("Node") + " " + Api.getNodeLabel(nextnode) + ": [" + capacity + "," + Api.getNodeLabel(current_node) + "]");
 
-                        EdgeScript = (Edge)max_weight_edge.GetComponent("Edge");
-                        GameObject origin = EdgeScript.origin;
-                        GameObject end = EdgeScript.end;
+                        node_stack.Push(nextnode);
+                        edge_stack.Push(max_weight_edge);
+                        node_aux_stack.Push(nextnode);
 
-                        Api.setCustomLabel(end, "[" + max_weight + "," + Api.getNodeLabel(origin) + "]");
-                        addLog("Flujo max: " + max_weight);
+                        if (nextnode == main.algorithm_end_node)
+                        {
+                            for (i = 0; i < edge_stack.length; i++)
+                            {
+                                EdgeScript = (Edge)((GameObject)all_edges[(int)edge_stack[i]]).GetComponent("Edge");
+                                flow[(int)edge_stack[i]] += EdgeScript.origin == (GameObject)node_stack[i] ? capacity : -capacity;
+                            }
+                            max_flow += capacity;
+                            addLog(Api.printNodes(node_stack));
+                            addLog("Flujo max: " + max_flow);
 
-                        node_stack.Push(end);
+                            node_stack = new Array();
+                            node_stack.Push(main.algorithm_start_node);
+                            node_aux_stack = new Array();
+                            node_aux_stack.Push(main.algorithm_start_node);
+                            edge_stack = new Array();
+                            main.unselectAllNodes();
+                            main.unselectAllEdges();
+                            Api.hideCustomLabels();
+                            Api.setCustomLabel(main.algorithm_start_node, "[Inf. -]");
+                            main.setNodeColor(main.algorithm_end_node, Color.blue, Color.white);
+                        }
+                    }
+                    else if (node_stack.length > 1)
+                    {
+                        node_stack.Pop();
+                        edge_stack.Pop();
+                        main.selectNode(current_node, colorGray, Color.white, false);
+                        addLog(_t("All edges visited from node ") + Api.getNodeLabel(current_node));
+                    }
+                    else
+                    {
+                        finished = true;
+                        message = _t("Finished") + " - Flujo max: " + max_flow;
+                        addLog(message);
                     }
 
                     break;
@@ -2704,7 +2748,7 @@ public class Algorithm : MonoBehaviour {
                     {
                         current_node = (GameObject)node_stack.Shift();
                         main.selectNode(current_node, colorBold, Color.white, false);
-                        message = _t("Current node: " + Api.getNodeLabel(current_node));
+                        message = _t("Current node: ") + Api.getNodeLabel(current_node);
                         addLog(message);
 
                         bool createdEdges = false;
@@ -3159,7 +3203,7 @@ public class Algorithm : MonoBehaviour {
 
         if (count1 > count2)
         {
-            preAlgorithm.Push("log;" + Api.getNodeLabel(u_node) + "-" + Api.getNodeLabel(v_node) + " " + _t("act as a bridge, let's check the other edges"));
+            preAlgorithm.Push("log;" + Api.getNodeLabel(u_node) + "-" + Api.getNodeLabel(v_node) + " " + _t("acts as a bridge, let's check the other edges"));
 
             return false;
         }
