@@ -1590,7 +1590,7 @@ public class Api : UnityEngine.MonoBehaviour
         float r = color.r * 255.0F;
         float g = color.g * 255.0F;
         float b = color.b * 255.0F;
-        return "rgb(" + r + "," + g + "," + b + ")";
+        return string.Format(System.Globalization.CultureInfo.InvariantCulture, "rgb({0},{1},{2})", r, g, b);
     }
     /// <summary>
     /// Returns the width and height of the node bounding box as strings.

@@ -22,9 +22,7 @@ public class FileManager : MonoBehaviour
 		if (PlayerPrefs.HasKey("file_ids"))
 		{
 			string s = PlayerPrefs.GetString("file_ids");
-			// An empty stored value still splits into one empty entry, so an empty list reloads
-			// with a single "" id.
-			string[] a = s.Split(new char[] { ';' });
+			string[] a = s.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
 			for (int i = 0; i < a.Length; i++)
 			file_ids.Push("" + a[i]);
 		}

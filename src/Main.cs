@@ -7,8 +7,8 @@ using Vectrosity;
 
 /// <summary>
 /// The component on the main camera that owns the graph on the canvas: it creates and removes nodes
-/// and edges, keeps their degrees, selection colours and labels, reads a saved graph back and shows
-/// the loading indicator while showLoading is set.
+/// and edges, keeps their degrees, selection colours and labels, writes the graph as XML and reads a
+/// saved graph back, exports it as SVG and shows the loading indicator while showLoading is set.
 /// </summary>
 [System.Serializable]
 public class Main : MonoBehaviour
@@ -287,5 +287,132 @@ public class Main : MonoBehaviour
 		Api.drawGrid(settings_grid, true);
 		yield return new WaitForEndOfFrame();
 		showLoading = false;
+	}
+
+	/// <summary>
+	/// The graph on the canvas as the XML that unserializeGraph reads: its settings (weights,
+	/// directed, grid, zoom), last_node_id, every node with its name, label, position and scale, and
+	/// every edge with its ends, weight and its label when it has one. Numbers use the invariant
+	/// culture.
+	/// </summary>
+	public virtual string serializeGraph()
+	{
+		CultureInfo invariant = CultureInfo.InvariantCulture;
+		XmlDocument document = new XmlDocument();
+		document.AppendChild(document.CreateXmlDeclaration("1.0", "UTF-8", null));
+		XmlElement graph = (XmlElement)document.AppendChild(document.CreateElement("graph"));
+		graph.SetAttribute("use_weights", settings_edge_weights ? "yes" : "no");
+		graph.SetAttribute("directed", settings_directed ? "yes" : "no");
+		graph.SetAttribute("grid", settings_grid ? "yes" : "no");
+		graph.SetAttribute("zoom", Camera.main.orthographicSize.ToString(invariant));
+		XmlElement nodes = (XmlElement)graph.AppendChild(document.CreateElement("nodes"));
+		nodes.SetAttribute("last_node_id", string.Empty + last_node_id);
+		foreach (GameObject node in Api.getAllNodes())
+		{
+			XmlElement element = (XmlElement)nodes.AppendChild(document.CreateElement("node"));
+			Vector3 position = node.transform.position;
+			element.SetAttribute("name", node.name);
+			element.SetAttribute("label", Api.getNodeLabel(node));
+			element.SetAttribute("x", position.x.ToString(invariant));
+			element.SetAttribute("y", position.y.ToString(invariant));
+			element.SetAttribute("z", position.z.ToString(invariant));
+			element.SetAttribute("scale", ((Node)node.GetComponent("Node")).radius.ToString(invariant));
+		}
+		XmlElement edges = (XmlElement)graph.AppendChild(document.CreateElement("edges"));
+		foreach (GameObject edge in Api.getAllEdges())
+		{
+			Edge attr = (Edge)edge.GetComponent("Edge");
+			XmlElement element = (XmlElement)edges.AppendChild(document.CreateElement("edge"));
+			element.SetAttribute("origin", attr.origin.name);
+			element.SetAttribute("end", attr.end.name);
+			element.SetAttribute("weight", attr.weight.ToString(invariant));
+			if (!string.IsNullOrEmpty(attr.label))
+				element.SetAttribute("label", attr.label);
+		}
+		return document.OuterXml;
+	}
+
+	static void writeSVGText(XmlWriter svg, Transform text, float size)
+	{
+		TextMesh mesh = (TextMesh)text.GetComponent(typeof(TextMesh));
+		svg.WriteStartElement("text");
+		svg.WriteAttributeString("x", text.position.x.ToString(CultureInfo.InvariantCulture));
+		svg.WriteAttributeString("y", (-text.position.y).ToString(CultureInfo.InvariantCulture));
+		svg.WriteAttributeString("font-size", size.ToString(CultureInfo.InvariantCulture));
+		svg.WriteAttributeString("text-anchor", "middle");
+		svg.WriteAttributeString("dominant-baseline", "central");
+		svg.WriteAttributeString("fill", Api.rgb255(mesh.color));
+		svg.WriteString(mesh.text);
+		svg.WriteEndElement();
+	}
+
+	/// <summary>
+	/// Writes the canvas as filename.svg into Api.getDocumentsPath() (made when missing) and returns
+	/// its full path: the nodes' box from Api.getGraphDimensions plus a margin, in scene units at 20
+	/// pixels each, with y flipped (up in the scene, down in SVG). Every edge line is drawn as its
+	/// segments (point pairs) in its colour with its weight text (while weights are on) and label;
+	/// every node as a circle at its border radius with its fill, border colour and label.
+	/// </summary>
+	public virtual string exportSVG(string filename)
+	{
+		CultureInfo invariant = CultureInfo.InvariantCulture;
+		float margin = 8;
+		UnityScript.Lang.Array nodes = Api.getAllNodes();
+		UnityScript.Lang.Array dimensions = Api.getGraphDimensions();
+		float width = float.Parse((string)dimensions[0], invariant) + (2 * margin);
+		float height = float.Parse((string)dimensions[1], invariant) + (2 * margin);
+		// The box starts where getGraphDimensions measures it from: the least x and the greatest y,
+		// truncated to int.
+		float left = 0;
+		float top = 0;
+		for (int i = 0; i < nodes.length; i++)
+		{
+			Vector3 position = ((GameObject)nodes[i]).transform.position;
+			left = (i == 0 || position.x < left) ? position.x : left;
+			top = (i == 0 || position.y > top) ? position.y : top;
+		}
+		string folder = Api.getDocumentsPath();
+		System.IO.Directory.CreateDirectory(folder);
+		string path = System.IO.Path.Combine(folder, filename + ".svg");
+		using (XmlWriter svg = XmlWriter.Create(path, new XmlWriterSettings { Indent = true }))
+		{
+			svg.WriteStartElement("svg", "http://www.w3.org/2000/svg");
+			svg.WriteAttributeString("width", (width * 20).ToString(invariant));
+			svg.WriteAttributeString("height", (height * 20).ToString(invariant));
+			svg.WriteAttributeString("viewBox", string.Format(invariant, "{0} {1} {2} {3}", (int)left - margin, -(int)top - margin, width, height));
+			foreach (GameObject edge in Api.getAllEdges())
+			{
+				Edge attr = (Edge)edge.GetComponent("Edge");
+				System.Text.StringBuilder d = new System.Text.StringBuilder();
+				Vector3[] points = attr.line.points3;
+				for (int i = 0; i + 1 < points.Length; i += 2)
+					d.AppendFormat(invariant, "M {0} {1} L {2} {3} ", points[i].x, -points[i].y, points[i + 1].x, -points[i + 1].y);
+				svg.WriteStartElement("path");
+				svg.WriteAttributeString("d", d.ToString().TrimEnd());
+				svg.WriteAttributeString("stroke", Api.rgb255(attr.line.color));
+				svg.WriteAttributeString("stroke-width", "0.2");
+				svg.WriteAttributeString("fill", "none");
+				svg.WriteEndElement();
+				if (settings_edge_weights)
+					writeSVGText(svg, edge.transform.Find("w" + edge.name), 1);
+				if (!string.IsNullOrEmpty(attr.label))
+					writeSVGText(svg, edge.transform.Find("el" + edge.name), 1);
+			}
+			foreach (GameObject node in nodes)
+			{
+				Node attr = (Node)node.GetComponent("Node");
+				svg.WriteStartElement("circle");
+				svg.WriteAttributeString("cx", node.transform.position.x.ToString(invariant));
+				svg.WriteAttributeString("cy", (-node.transform.position.y).ToString(invariant));
+				svg.WriteAttributeString("r", (attr.radius + (attr.radius * 0.28f)).ToString(invariant));
+				svg.WriteAttributeString("fill", Api.rgb255(getNodeColor(node)));
+				svg.WriteAttributeString("stroke", Api.rgb255(attr.border.color));
+				svg.WriteAttributeString("stroke-width", "0.2");
+				svg.WriteEndElement();
+				writeSVGText(svg, node.transform.Find("node_label"), attr.radius);
+			}
+			svg.WriteEndElement();
+		}
+		return path;
 	}
 }
