@@ -2983,6 +2983,7 @@ public class Algorithm : MonoBehaviour {
                         else
                         {
                             preAlgorithm.Push("log;" + Api.getNodeLabel(child_node) + "-" + Api.getNodeLabel(u_node) + " " + _t("is a multi-edge and can't be a bridge"));
+                            preAlgorithm.Push("next");
                         }
                     }
                 }
