@@ -3027,6 +3027,7 @@ public class Algorithm : MonoBehaviour {
                         else
                         {
                             preAlgorithm.Push("log;" + Api.getNodeLabel(child_node) + "-" + Api.getNodeLabel(u_node) + " " + _t("is a multi-edge and can't be a bridge"));
+                            preAlgorithm.Push("next");
                         }
                     }
                 }
