@@ -14,6 +14,7 @@ public class Host
 	public Scene scene = Scene.Load();
 	TextWriter output;
 	int printed_log = 0;
+	bool algorithm_chosen = false;
 
 	public Host(TextWriter output)
 	{
@@ -71,6 +72,7 @@ public class Host
 		switch (w[0])
 		{
 			case "new":
+				algorithm_chosen = false;
 				main.clearGraph();
 				break;
 			case "node":
@@ -97,7 +99,7 @@ public class Host
 			case "degrees":
 				Api.toggle_degrees(on, main.settings_directed);
 				break;
-			case "grid":
+			case "grid" when w.Length == 2:
 				main.settings_grid = on;
 				Api.drawGrid(on, false);
 				if (on) Api.snapAll();
@@ -131,7 +133,10 @@ public class Host
 				if (w[0] == "delete")
 					scene.file_manager.delete("" + fid_found);
 				else
+				{
+					algorithm_chosen = false;
 					scene.Run(main, main.unserializeGraph(scene.file_manager.getFiledata("" + fid_found)));
+				}
 				break;
 			case "language":
 				PlayerPrefs.SetString("language", w[1]);
@@ -144,6 +149,7 @@ public class Host
 				break;
 			default:
 				if (!Enum.TryParse(w[0], true, out kind)) throw new ArgumentException("unknown command");
+				algorithm_chosen = false;
 				scene.BuildSpecialGraph(kind, w.Length > 1 ? int.Parse(w[1]) : 0, w.Length > 2 ? int.Parse(w[2]) : 0);
 				output.WriteLine(SpecialGraph.getName(kind) + ": " + _t("Nodes: ") + Api.getAllNodes().length + ", " + _t("Edges: ") + Api.getAllEdges().length);
 				break;
@@ -183,6 +189,7 @@ public class Host
 			return;
 		}
 		algorithm.rewind();
+		algorithm_chosen = true;
 		printed_log = 0;
 		if (main.algorithm_needs_start_node && w.Length > 2)
 			main.algorithm_start_node = node(w[2]);
@@ -196,7 +203,9 @@ public class Host
 	bool ready()
 	{
 		Main main = scene.main;
-		if (main.algorithm_needs_start_node && !main.algorithm_start_node)
+		if (!algorithm_chosen)
+			output.WriteLine(_t("Select an algorithm"));
+		else if (main.algorithm_needs_start_node && !main.algorithm_start_node)
 			output.WriteLine(_t("Select the start node"));
 		else if (main.algorithm_needs_end_node && !main.algorithm_end_node)
 			output.WriteLine(_t("Select the end node"));

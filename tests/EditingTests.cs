@@ -124,4 +124,36 @@ public class EditingTests
 		Frames.Run(1);
 		Assert.False(loading.enabled);
 	}
+
+	[Fact]
+	public void ButtonsBackButtonDebounceAndClicksOverTheUI()
+	{
+		Scene scene = Scene.Load();
+		UnityEngine.UI.Button button = new GameObject("Button", typeof(UnityEngine.UI.Button)).GetComponent<UnityEngine.UI.Button>();
+		Api.disableButton(button);
+		Assert.Equal((false, 0.2f), (button.IsInteractable(), button.colors.disabledColor.a));
+		Api.enableButton(button);
+		Api.colorButton(button, Color.red);
+		Assert.Equal((true, Color.red), (button.IsInteractable(), button.colors.normalColor));
+		try
+		{
+			Frames.Run(20);
+			Input.keys_down.Add("escape");
+			Assert.True(Api.backButtonPressed());
+			Assert.False(Api.backButtonPressed());
+			Frames.Run(11);
+			Assert.True(Api.backButtonPressed());
+			Assert.True(Api.validClick());
+			Input.mouse_buttons_held.Add(0);
+			Input.touches.Add(new Touch());
+			UnityEngine.EventSystems.EventSystem.current.pointer_over_ui = true;
+			Assert.False(Api.validClick());
+		}
+		finally
+		{
+			Input.keys_down.Clear();
+			Input.mouse_buttons_held.Clear();
+			Input.touches.Clear();
+		}
+	}
 }

@@ -7,9 +7,9 @@ public class HostTests
 	public void SessionBuildsRunsReportsAndRefusesALockedAlgorithm()
 	{
 		StringWriter output = new StringWriter();
-		new Host(output).Run(new StringReader("cycle 4\nedge 1 3\nalgorithm breadth_first\nstep\nalgorithm breadth_first 1\nrun\nstats\nshow\nalgorithm dijkstra 1 2\nquit\nnew\n"));
+		new Host(output).Run(new StringReader("step\ngrid 2 2\ncycle 4\nedge 1 3\nalgorithm breadth_first\nstep\nalgorithm breadth_first 1\nrun\nstats\nshow\nalgorithm dijkstra 1 2\nquit\nnew\n"));
 		string text = output.ToString();
-		Assert.Contains("Cycle: Nodes: 4, Edges: 4", text);
+		Assert.StartsWith("Select an algorithm\nGrid: Nodes: 4, Edges: 4\nCycle: Nodes: 4, Edges: 4", text.Replace("\r", ""));
 		Assert.Contains("Select the start node", text);
 		Assert.Contains("Breadth-first search", text);
 		Assert.Matches("Node visit order: \\(1, 2, [34], [34]\\)", text);
