@@ -21,11 +21,6 @@ public class Host
 		this.output = output;
 	}
 
-	static string _t(string text)
-	{
-		return Localizer.t(text) + string.Empty;
-	}
-
 	/// <summary>Reads commands until "quit" or the end of the input.</summary>
 	public void Run(TextReader input)
 	{
@@ -144,14 +139,14 @@ public class Host
 				break;
 			case "export":
 				string path = main.exportSVG(string.Join(" ", w.Skip(1)));
-				output.WriteLine(_t("Graph exported succesfully"));
-				output.WriteLine(_t("The file has been saved here") + ": " + path);
+				output.WriteLine(Api._t("Graph exported succesfully"));
+				output.WriteLine(Api._t("The file has been saved here") + ": " + path);
 				break;
 			default:
 				if (!Enum.TryParse(w[0], true, out kind)) throw new ArgumentException("unknown command");
 				algorithm_chosen = false;
 				scene.BuildSpecialGraph(kind, w.Length > 1 ? int.Parse(w[1]) : 0, w.Length > 2 ? int.Parse(w[2]) : 0);
-				output.WriteLine(SpecialGraph.getName(kind) + ": " + _t("Nodes: ") + Api.getAllNodes().length + ", " + _t("Edges: ") + Api.getAllEdges().length);
+				output.WriteLine(SpecialGraph.getName(kind) + ": " + Api._t("Nodes: ") + Api.getAllNodes().length + ", " + Api._t("Edges: ") + Api.getAllEdges().length);
 				break;
 		}
 	}
@@ -180,12 +175,12 @@ public class Host
 		if (!algorithm.isUnlocked())
 		{
 			algorithm.selected_algorithm = previous;
-			output.WriteLine(_t(lockedKey()));
+			output.WriteLine(Api._t(lockedKey()));
 			return;
 		}
 		if (Api.getAllNodes().length == 0)
 		{
-			output.WriteLine(_t("You must create a graph to run this algorithm"));
+			output.WriteLine(Api._t("You must create a graph to run this algorithm"));
 			return;
 		}
 		algorithm.rewind();
@@ -204,11 +199,11 @@ public class Host
 	{
 		Main main = scene.main;
 		if (!algorithm_chosen)
-			output.WriteLine(_t("Select an algorithm"));
+			output.WriteLine(Api._t("Select an algorithm"));
 		else if (main.algorithm_needs_start_node && !main.algorithm_start_node)
-			output.WriteLine(_t("Select the start node"));
+			output.WriteLine(Api._t("Select the start node"));
 		else if (main.algorithm_needs_end_node && !main.algorithm_end_node)
-			output.WriteLine(_t("Select the end node"));
+			output.WriteLine(Api._t("Select the end node"));
 		else
 			return true;
 		return false;
@@ -236,14 +231,14 @@ public class Host
 	void stats()
 	{
 		Main main = scene.main;
-		output.WriteLine(_t("Graph type: ") + Api.getGraphType(main.settings_directed, main.settings_edge_weights));
-		output.WriteLine(_t("Nodes: ") + Api.getAllNodes().length);
-		output.WriteLine(_t("Edges: ") + Api.getAllEdges().length);
-		output.WriteLine(_t("Connected components: ") + Api.numConnectedComponents());
-		output.WriteLine(_t("Eulerian graph: ") + Api.yesNo(Api.isEulerian()));
-		output.WriteLine(_t("Semi-Eulerian graph: ") + Api.yesNo(Api.isSemiEulerian()));
-		output.WriteLine(_t("Degrees: ") + Api.getGraphDegrees(main.settings_directed));
-		output.WriteLine(_t("Adjacency list: ") + "\n" + Api.getAdjacencyList().TrimEnd('\n'));
+		output.WriteLine(Api._t("Graph type: ") + Api.getGraphType(main.settings_directed, main.settings_edge_weights));
+		output.WriteLine(Api._t("Nodes: ") + Api.getAllNodes().length);
+		output.WriteLine(Api._t("Edges: ") + Api.getAllEdges().length);
+		output.WriteLine(Api._t("Connected components: ") + Api.numConnectedComponents());
+		output.WriteLine(Api._t("Eulerian graph: ") + Api.yesNo(Api.isEulerian()));
+		output.WriteLine(Api._t("Semi-Eulerian graph: ") + Api.yesNo(Api.isSemiEulerian()));
+		output.WriteLine(Api._t("Degrees: ") + Api.getGraphDegrees(main.settings_directed));
+		output.WriteLine(Api._t("Adjacency list: ") + "\n" + Api.getAdjacencyList().TrimEnd('\n'));
 	}
 
 	static string shownText(GameObject owner, string child)
@@ -275,10 +270,10 @@ public class Host
 		FileManager files = scene.file_manager;
 		if (files.getFidFromFilename(name) != -1)
 		{
-			output.WriteLine(_t("The graph") + " " + name + " " + _t("already exists, please choose another name"));
+			output.WriteLine(Api._t("The graph") + " " + name + " " + Api._t("already exists, please choose another name"));
 			return;
 		}
 		files.save("" + files.getFid(), name, scene.main.serializeGraph());
-		output.WriteLine(_t("Graph saved succesfully."));
+		output.WriteLine(Api._t("Graph saved succesfully."));
 	}
 }

@@ -29,11 +29,6 @@ public class Main : MonoBehaviour
 	public int last_node_id = 0;
 	public int last_edge_id = 0;
 
-	public static string _t(string text)
-	{
-		return Localizer.t(text) + string.Empty;
-	}
-
 	public virtual void Start()
 	{
 	}
@@ -92,7 +87,7 @@ public class Main : MonoBehaviour
 	{
 		if (check && Api.getMultiTotal(origin, end) >= 4)
 		{
-			message = _t("Can't add more than 4 edges between the same pair of nodes");
+			message = Api._t("Can't add more than 4 edges between the same pair of nodes");
 			return null;
 		}
 		last_edge_id++;

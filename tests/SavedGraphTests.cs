@@ -84,10 +84,10 @@ public class SavedGraphTests : IDisposable
 		CultureInfo.CurrentCulture = new CultureInfo("en-US");
 		PlayerPrefs.SetString("language", "Spanish");
 		Scene.Load();
-		Assert.Equal("Sí", Main._t("Yes"));
+		Assert.Equal("Sí", Api._t("Yes"));
 		CultureInfo.CurrentCulture = new CultureInfo("es-ES");
 		PlayerPrefs.SetString("language", "English");
 		Scene.Load();
-		Assert.Equal("Yes", Main._t("Yes"));
+		Assert.Equal("Yes", Api._t("Yes"));
 	}
 }
