@@ -13,7 +13,7 @@ public class Host
 {
 	public Scene scene = Scene.Load();
 	TextWriter output;
-	int printed_log = 0;
+	System.Collections.Generic.List<object> printed_log = new System.Collections.Generic.List<object>();
 	bool algorithm_chosen = false;
 
 	public Host(TextWriter output)
@@ -185,7 +185,7 @@ public class Host
 		}
 		algorithm.rewind();
 		algorithm_chosen = true;
-		printed_log = 0;
+		printed_log.Clear();
 		if (main.algorithm_needs_start_node && w.Length > 2)
 			main.algorithm_start_node = node(w[2]);
 		if (main.algorithm_needs_end_node && w.Length > 3)
@@ -209,12 +209,19 @@ public class Host
 		return false;
 	}
 
-	/// <summary>Prints the log lines not printed yet and returns them.</summary>
+	/// <summary>
+	/// Prints the log lines not printed yet and returns them. A full log drops its oldest entries, so
+	/// the lines printed last are found where they now stand and what follows them is new.
+	/// </summary>
 	System.Collections.Generic.List<string> printLog()
 	{
+		int dropped = Math.Max(0, printed_log.Count - Algorithm.log.length);
+		while (dropped < printed_log.Count && !Enumerable.Range(dropped, printed_log.Count - dropped).All(i => ReferenceEquals(printed_log[i], Algorithm.log[i - dropped])))
+			dropped++;
 		var lines = new System.Collections.Generic.List<string>();
-		for (; printed_log < Algorithm.log.length; printed_log++)
-			lines.Add("" + Algorithm.log[printed_log]);
+		for (int i = printed_log.Count - dropped; i < Algorithm.log.length; i++)
+			lines.Add("" + Algorithm.log[i]);
+		printed_log = Enumerable.Range(0, Algorithm.log.length).Select(i => Algorithm.log[i]).ToList();
 		lines.ForEach(output.WriteLine);
 		return lines;
 	}

@@ -19,4 +19,14 @@ public class HostTests
 		Assert.Contains("edge 1-3 weight 1 line rgb(255,0,0) selected points 2", text);
 		Assert.EndsWith("This algorithm is available in the full version", text.Trim().Substring(0, text.Trim().LastIndexOf(" of ")));
 	}
+
+	[Fact]
+	public void LongRunPrintsEveryLineAfterTheLogIsFull()
+	{
+		StringWriter output = new StringWriter();
+		new Host(output).Run(new StringReader("grid 8 8\nalgorithm depth_first 1\nrun\n"));
+		string text = output.ToString().Replace("\r", "");
+		Assert.Equal(127, System.Text.RegularExpressions.Regex.Matches(text, "Current node: ").Count);
+		Assert.EndsWith("Node visit order: (1, 2, 3, 4, 5, 6, 7, 8, 16, 15, 14, 13, 12, 11, 10, 9, 17, 18, 19, 20, 21, 22, 23, 24, 32, 31, 30, 29, 28, 27, 26, 25, 33, 34, 35, 36, 37, 38, 39, 40, 48, 47, 46, 45, 44, 43, 42, 41, 49, 50, 51, 52, 53, 54, 55, 56, 64, 63, 62, 61, 60, 59, 58, 57)\nAll edges visited from node 1 - Finished", text.Trim());
+	}
 }
