@@ -221,7 +221,7 @@ public class Host
 		var lines = new System.Collections.Generic.List<string>();
 		for (int i = printed_log.Count - dropped; i < Algorithm.log.length; i++)
 			lines.Add("" + Algorithm.log[i]);
-		printed_log = Enumerable.Range(0, Algorithm.log.length).Select(i => Algorithm.log[i]).ToList();
+		printed_log = Algorithm.log.Cast<object>().ToList();
 		lines.ForEach(output.WriteLine);
 		return lines;
 	}

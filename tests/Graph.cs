@@ -68,7 +68,7 @@ public static class Graph
 	/// <summary>The log as one text, a line an entry.</summary>
 	public static string Log()
 	{
-		return string.Join("\n", Enumerable.Range(0, Algorithm.log.length).Select(i => "" + Algorithm.log[i]));
+		return string.Join("\n", Algorithm.log.Cast<object>());
 	}
 
 	public static string[] SelectedNodes()
