@@ -143,14 +143,15 @@ public class Algorithm : MonoBehaviour {
     /// <summary>
     /// Reports whether end can already be reached from origin using only the given edges. Kruskal's
     /// step uses it: if the ends are already connected, adding the edge (origin, end) would close a
-    /// cycle. Edges are treated as undirected, and self-loops are skipped when collecting
-    /// neighbours.
+    /// cycle. A self-loop (origin is end) is a cycle by itself. Edges are treated as undirected,
+    /// and self-loops are skipped when collecting neighbours.
     /// </summary>
     public virtual bool createsCycle(GameObject origin, GameObject end, Array edges)
     {
         GameObject adjacent_node = null, edge = null, node_aux = null;
         Array stack_aux = new Array(), visited_nodes = new Array(), aux_adj = new Array();
         bool found_adjacents = false;
+        if (origin == end) return true;
         stack_aux.Push(origin);
 
         // Repeated passes over the growing frontier list. Each pass expands every node not yet
@@ -910,7 +911,7 @@ public class Algorithm : MonoBehaviour {
 
             case algorithms.Connectivity:
                 // Random.Range with int arguments excludes the upper bound.
-                random_index = Random.Range(0, nodes.length - 1);
+                random_index = Random.Range(0, nodes.length);
                 main.selectNode((GameObject)nodes[random_index], colorBold, Color.white, true);
 
                 // The start node is read back through the selection, not taken from random_index
@@ -1140,7 +1141,7 @@ public class Algorithm : MonoBehaviour {
                 }
                 else
                 {
-                    random_index = Random.Range(0, nodes.length - 1);
+                    random_index = Random.Range(0, nodes.length);
                     preAlgorithm.Push("log;" + _t("First node (random)") + ": " + Api.getNodeLabel((GameObject)nodes[random_index]));
                     doFleury(random_index);
                 }

@@ -642,8 +642,8 @@ public class Api : UnityEngine.MonoBehaviour
         UnityEngine.Vector3[] arrow;
         if (!drawArrow)
         {
-            // Straight edges move against the offset and directed edges move with it. The weight
-            // and label positions also subtract it, so a change here has to be mirrored there.
+            // Straight and directed edges both move against the offset. The weight and label
+            // positions also subtract it, so a change here has to be mirrored there.
             n1 = n1 - prevOffset;
             n2 = n2 - prevOffset;
             coords = new UnityEngine.Vector3[] {n1, n2};
@@ -654,12 +654,12 @@ public class Api : UnityEngine.MonoBehaviour
             // Six points make three segments: the shaft, then the two barbs. Duplicating arrow[0]
             // closes the shaft segment at the tip.
             coords = new UnityEngine.Vector3[] {n1, arrow[0], arrow[0], arrow[1], arrow[2], arrow[3]};
-            coords[0] = coords[0] + prevOffset;
-            coords[1] = coords[1] + prevOffset;
-            coords[2] = coords[2] + prevOffset;
-            coords[3] = coords[3] + prevOffset;
-            coords[4] = coords[4] + prevOffset;
-            coords[5] = coords[5] + prevOffset;
+            coords[0] = coords[0] - prevOffset;
+            coords[1] = coords[1] - prevOffset;
+            coords[2] = coords[2] - prevOffset;
+            coords[3] = coords[3] - prevOffset;
+            coords[4] = coords[4] - prevOffset;
+            coords[5] = coords[5] - prevOffset;
         }
         return coords;
     }

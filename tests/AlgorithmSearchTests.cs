@@ -144,6 +144,11 @@ public class AlgorithmSearchTests
 		Assert.Contains("Tree/forest edges: 1-2, 4-5, 2-3", Graph.Log());
 		Assert.Equal("Total weight: 4", Algorithm.message);
 		Assert.Equal("1-2 2-3 4-5", RedEdges());
+
+		// A light loop closes a cycle by itself and is never taken.
+		Graph.Run(Graph.Make("1-1:1 1-2:2", weighted: true), algorithms.Kruskal);
+		Assert.Contains("Tree/forest edges: 1-2\n", Graph.Log());
+		Assert.Equal("Total weight: 2", Algorithm.message);
 	}
 
 	[Fact]

@@ -16,8 +16,8 @@ public class EditingTests
 	[InlineData(graphs.Herschel, 0, 0, 11, 18, null)]
 	[InlineData(graphs.Grotzsch, 0, 0, 11, 20, null)]
 	[InlineData(graphs.Platonic, 1, 0, 4, 6, "3, 3, 3, 3")]
-	[InlineData(graphs.Platonic, 2, 0, 8, 12, null)]
-	[InlineData(graphs.Platonic, 3, 0, 6, 12, null)]
+	[InlineData(graphs.Platonic, 2, 0, 6, 12, "4, 4, 4, 4, 4, 4")]
+	[InlineData(graphs.Platonic, 3, 0, 8, 12, "3, 3, 3, 3, 3, 3, 3, 3")]
 	[InlineData(graphs.Platonic, 4, 0, 12, 30, null)]
 	[InlineData(graphs.Platonic, 5, 0, 20, 30, null)]
 	public void SpecialGraphBuildsItsNodesAndEdges(graphs kind, int first, int second, int nodes, int edges, string degrees)
@@ -76,6 +76,17 @@ public class EditingTests
 		Api.enableDirected(true);
 		Assert.Equal((6, 104), (straight.line.points3.Length, loop.line.points3.Length));
 		Assert.Equal(straight.line.points3[1], straight.line.points3[2]);
+	}
+
+	[Fact]
+	public void ParallelEdgesKeepTheirSideWhenDirectedSoTheirWeightsStayBesideThem()
+	{
+		Scene scene = Graph.Make("1-2:1 1-2:2", weighted: true);
+		Edge[] edges = Api.getAllEdges().Cast<GameObject>().Select(e => (Edge)e.GetComponent("Edge")).ToArray();
+		Vector3[] starts = edges.Select(e => e.line.points3[0]).ToArray();
+		scene.main.settings_directed = true;
+		Api.enableDirected(true);
+		Assert.Equal(starts, edges.Select(e => e.line.points3[0]));
 	}
 
 	[Fact]
