@@ -40,16 +40,13 @@ public class FileManager : MonoBehaviour
 	{
 		{
 			int i = 1;
-			bool cont = true;
-			while (cont)
+			while (true)
 			{
-				if (!(PlayerPrefs.HasKey("filename_" + (object)i)))
-				return (object) ("" + (object)i);
+				if (!(PlayerPrefs.HasKey("filename_" + i)))
+				return "" + i;
 				++i;
 			}
 		}
-		// The loop only leaves by returning, so this line is never reached.
-		return -1;
 	}
 
 	/// <summary>
@@ -58,37 +55,30 @@ public class FileManager : MonoBehaviour
 	/// </summary>
 	public virtual int getFidFromFilename(string filename)
 	{
+		foreach (object fid in file_ids)
 		{
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator((object) file_ids);
-			while (enumerator.MoveNext())
-			{
-				object fid = enumerator.Current;
-				{
-					if (PlayerPrefs.GetString("filename_" + (object)fid) == filename)
-					return (int) int.Parse(((string) RuntimeServices.Coerce(fid, typeof(string)
-						)));
-				}
-			}
+			if (PlayerPrefs.GetString("filename_" + fid) == filename)
+			return int.Parse((string)fid);
 		}
 		return -1;
 	}
 
 	public virtual bool fileExists(string fid)
 	{
-		return PlayerPrefs.HasKey("filename_" + (object)fid);
+		return PlayerPrefs.HasKey("filename_" + fid);
 	}
 
 	public virtual string getFilename(string fid)
 	{
 		// Missing slots give "" rather than throwing, for both name and data.
-		return (!(PlayerPrefs.HasKey("filename_" + (object)fid))) ? "" : PlayerPrefs.GetString(
-			"filename_" + (object)fid);
+		return (!(PlayerPrefs.HasKey("filename_" + fid))) ? "" : PlayerPrefs.GetString(
+			"filename_" + fid);
 	}
 
 	public virtual string getFiledata(string fid)
 	{
-		return (!(PlayerPrefs.HasKey("filedata_" + (object)fid))) ? "" : PlayerPrefs.GetString(
-			"filedata_" + (object)fid);
+		return (!(PlayerPrefs.HasKey("filedata_" + fid))) ? "" : PlayerPrefs.GetString(
+			"filedata_" + fid);
 	}
 
 	/// <summary>
@@ -97,21 +87,15 @@ public class FileManager : MonoBehaviour
 	/// </summary>
 	public virtual void save(string fid, string filename, string filedata)
 	{
-		PlayerPrefs.SetString("filename_" + (object)fid, filename);
-		PlayerPrefs.SetString("filedata_" + (object)fid, filedata);
+		PlayerPrefs.SetString("filename_" + fid, filename);
+		PlayerPrefs.SetString("filedata_" + fid, filedata);
 		bool found = false;
+		foreach (object existing in file_ids)
 		{
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator((object) file_ids);
-			while (enumerator.MoveNext())
+			if (Equals(existing, fid))
 			{
-				object existing = enumerator.Current;
-				{
-					if (RuntimeServices.EqualityOperator(existing, fid))
-					{
-						found = true;
-						break;
-					}
-				}
+				found = true;
+				break;
 			}
 		}
 		if (!(found))
@@ -127,19 +111,13 @@ public class FileManager : MonoBehaviour
 	/// </summary>
 	public virtual void delete(string fid)
 	{
-		PlayerPrefs.DeleteKey("filename_" + (object)fid);
-		PlayerPrefs.DeleteKey("filedata_" + (object)fid);
+		PlayerPrefs.DeleteKey("filename_" + fid);
+		PlayerPrefs.DeleteKey("filedata_" + fid);
 		Array tmp = new Array();
+		foreach (object existing in file_ids)
 		{
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator((object) file_ids);
-			while (enumerator.MoveNext())
-			{
-				object existing = enumerator.Current;
-				{
-					if (!(RuntimeServices.EqualityOperator(existing, fid)))
-					tmp.Push(existing);
-				}
-			}
+			if (!(Equals(existing, fid)))
+			tmp.Push(existing);
 		}
 		file_ids.Clear();
 		file_ids = tmp;
@@ -153,18 +131,12 @@ public class FileManager : MonoBehaviour
 	{
 		string s = "";
 		bool first = true;
+		foreach (object fid in file_ids)
 		{
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator((object) file_ids);
-			while (enumerator.MoveNext())
-			{
-				object fid = enumerator.Current;
-				{
-					if (!(first))
-					s += ";";
-					s += "" + fid;
-					first = false;
-				}
-			}
+			if (!(first))
+			s += ";";
+			s += "" + fid;
+			first = false;
 		}
 		PlayerPrefs.SetString("file_ids", s);
 	}
