@@ -64,7 +64,7 @@ public class Api : UnityEngine.MonoBehaviour
         custom_background.GetComponent<UnityEngine.Renderer>().enabled = true;
         // The background widens by 0.3 per character on a base of 1.7. "ABC" gives 1.7 + 0.9 =
         // 2.6.
-        custom_background.transform.localScale = new UnityEngine.Vector3(1.7f + (0.3f * UnityScript.Lang.Extensions.get_length(text)), 1.13f, 0.012f);
+        custom_background.transform.localScale = new UnityEngine.Vector3(1.7f + (0.3f * text.Length), 1.13f, 0.012f);
     }
     public static void hideCustomLabels()
     {
@@ -83,17 +83,15 @@ public class Api : UnityEngine.MonoBehaviour
    
     public static string printNodes(UnityScript.Lang.Array nodes)
     {
-        UnityEngine.GameObject no_1 = null;
         bool first = true;
         string text = "(";
-        foreach (UnityEngine.GameObject no_1_loopVar in nodes)
+        foreach (UnityEngine.GameObject node in nodes)
         {
-            no_1 = no_1_loopVar;
             if (!first)
             {
                 text += ", ";
             }
-            text += getNodeLabel(no_1);
+            text += getNodeLabel(node);
             first = false;
         }
         text += ")";
@@ -102,20 +100,18 @@ public class Api : UnityEngine.MonoBehaviour
    
     public static string printEdges(UnityScript.Lang.Array edges)
     {
-        UnityEngine.GameObject arist_1 = null;
         Edge arista = null;
         bool first = true;
         string text = string.Empty;
-        foreach (UnityEngine.GameObject arist_1_loopVar in edges)
+        foreach (UnityEngine.GameObject edge in edges)
         {
-            arist_1 = arist_1_loopVar;
             // Each entry must carry an Edge component.
-            arista = (Edge) arist_1.GetComponent("Edge");
+            arista = (Edge) edge.GetComponent("Edge");
             if (!first)
             {
                 text += ", ";
             }
-            text += getNodeLabel(((Edge) arista).origin) + "-" + getNodeLabel(((Edge) arista).end);
+            text += getNodeLabel(arista.origin) + "-" + getNodeLabel(arista.end);
             first = false;
         }
         return text;
@@ -146,17 +142,15 @@ public class Api : UnityEngine.MonoBehaviour
     {
         Edge arista = null;
         UnityScript.Lang.Array aristas = getAllEdges();
-        UnityEngine.GameObject arist_1 = null;
         UnityScript.Lang.Array res = new UnityScript.Lang.Array();
-        foreach (UnityEngine.GameObject arist_1_loopVar in aristas)
+        foreach (UnityEngine.GameObject edge in aristas)
         {
-            arist_1 = arist_1_loopVar;
-            arista = (Edge) arist_1.GetComponent("Edge");
+            arista = (Edge) edge.GetComponent("Edge");
             // Nodes are matched by name, so node names must be unique. A self-loop appears once in
             // the result.
             if (arista.origin.name == node.name || arista.end.name == node.name)
             {
-                res.Push(arist_1);
+                res.Push(edge);
             }
         }
         return res;
@@ -168,15 +162,13 @@ public class Api : UnityEngine.MonoBehaviour
     {
         Edge arista = null;
         UnityScript.Lang.Array res = new UnityScript.Lang.Array();
-        UnityEngine.GameObject arist_1 = null;
         UnityScript.Lang.Array aristas = getNodeEdges(node);
-        foreach (UnityEngine.GameObject arist_1_loopVar in aristas)
+        foreach (UnityEngine.GameObject edge in aristas)
         {
-            arist_1 = arist_1_loopVar;
-            arista = (Edge) arist_1.GetComponent("Edge");
-            if (!((Edge) arista).selected)
+            arista = (Edge) edge.GetComponent("Edge");
+            if (!arista.selected)
             {
-                res.Push(arist_1);
+                res.Push(edge);
             }
         }
         return res;
@@ -186,15 +178,13 @@ public class Api : UnityEngine.MonoBehaviour
     {
         Edge arista = null;
         UnityScript.Lang.Array aristas = getAllEdges();
-        UnityEngine.GameObject arist_1 = null;
         UnityScript.Lang.Array res = new UnityScript.Lang.Array();
-        foreach (UnityEngine.GameObject arist_1_loopVar in aristas)
+        foreach (UnityEngine.GameObject edge in aristas)
         {
-            arist_1 = arist_1_loopVar;
-            arista = (Edge) arist_1.GetComponent("Edge");
+            arista = (Edge) edge.GetComponent("Edge");
             if (arista.origin.name == node.name)
             {
-                res.Push(arist_1);
+                res.Push(edge);
             }
         }
         return res;
@@ -202,13 +192,11 @@ public class Api : UnityEngine.MonoBehaviour
     public static string getGraphDegrees(bool directed)
     {
         UnityScript.Lang.Array nodes = getAllNodes();
-        UnityEngine.GameObject no_1 = null;
-        Node node = null;
+        Node node_details = null;
         string text = string.Empty;
-        foreach (UnityEngine.GameObject no_1_loopVar in nodes)
+        foreach (UnityEngine.GameObject node in nodes)
         {
-            no_1 = no_1_loopVar;
-            node = (Node) no_1.GetComponent("Node");
+            node_details = (Node) node.GetComponent("Node");
             // The separator is keyed on the text being non-empty, which works because every entry
             // adds at least one character.
             if (text != string.Empty)
@@ -217,11 +205,11 @@ public class Api : UnityEngine.MonoBehaviour
             }
             if (!directed)
             {
-                text += ((Node) node).degree;
+                text += node_details.degree;
             }
             else
             {
-                text += "(" + ((Node) node).indegree + "," + ((Node) node).outdegree + ")";
+                text += "(" + node_details.indegree + "," + node_details.outdegree + ")";
             }
         }
         return text;
@@ -234,17 +222,15 @@ public class Api : UnityEngine.MonoBehaviour
         UnityScript.Lang.Array nodes = getAllNodes();
         UnityEngine.GameObject node_1 = null;
         UnityEngine.GameObject node_2 = null;
-        UnityEngine.GameObject edge = null;
         Node node_details = null;
         Edge arista = null;
         UnityScript.Lang.Array analyzed_edges = new UnityScript.Lang.Array();
         UnityScript.Lang.Array analyzed_nodes = new UnityScript.Lang.Array();
         UnityScript.Lang.Array stackNodes = new UnityScript.Lang.Array();
         float result = 0;
-        foreach (UnityEngine.GameObject node_1_loopVar in nodes)
+        foreach (UnityEngine.GameObject nodo in nodes)
         {
-            node_1 = node_1_loopVar;
-            node_details = (Node) node_1.GetComponent("Node");
+            node_details = (Node) nodo.GetComponent("Node");
             // Distances are stored on the Node components themselves, so they are reset to 0 here.
             // Stale values from an earlier call would otherwise seed the walk.
             node_details.distance = 0;
@@ -257,12 +243,11 @@ public class Api : UnityEngine.MonoBehaviour
         {
             node_1 = (UnityEngine.GameObject) stackNodes[stackNodes.length - 1];
             node_details = (Node) node_1.GetComponent("Node");
-            float distance = ((Node) node_details).distance;
+            float distance = node_details.distance;
             UnityScript.Lang.Array res = getNodeEdges(node_1);
             bool move = false;
-            foreach (UnityEngine.GameObject edge_loopVar in res)
+            foreach (UnityEngine.GameObject edge in res)
             {
-                edge = edge_loopVar;
                 if (edge && !inArray(edge, analyzed_edges))
                 {
                     move = true;
@@ -286,7 +271,7 @@ public class Api : UnityEngine.MonoBehaviour
                             node_details = (Node) node_2.GetComponent("Node");
                             // Distance accumulates edge weight along the current path. The result
                             // is the largest path weight this walk reaches from the start node.
-                            node_details.distance = distance + ((Edge) arista).weight;
+                            node_details.distance = distance + arista.weight;
                             if (node_details.distance > result)
                             {
                                 result = node_details.distance;
@@ -317,7 +302,6 @@ public class Api : UnityEngine.MonoBehaviour
     {
         UnityEngine.GameObject node_1 = null;
         UnityEngine.GameObject node_2 = null;
-        UnityEngine.GameObject edge = null;
         Node node_details = null;
         Edge arista = null;
         UnityScript.Lang.Array analyzed_edges = new UnityScript.Lang.Array();
@@ -330,12 +314,11 @@ public class Api : UnityEngine.MonoBehaviour
         {
             node_1 = (UnityEngine.GameObject) stackNodes[stackNodes.length - 1];
             node_details = (Node) node_1.GetComponent("Node");
-            float distance = ((Node) node_details).distance;
+            float distance = node_details.distance;
             UnityScript.Lang.Array res = getNodeEdges(node_1);
             bool move = false;
-            foreach (UnityEngine.GameObject edge_loopVar in res)
+            foreach (UnityEngine.GameObject edge in res)
             {
-                edge = edge_loopVar;
                 if (edge && !inArray(edge, analyzed_edges))
                 {
                     move = true;
@@ -385,12 +368,10 @@ public class Api : UnityEngine.MonoBehaviour
     public static UnityScript.Lang.Array getLeaves()
     {
         UnityScript.Lang.Array nodes = getAllNodes();
-        UnityEngine.GameObject node = null;
         Node node_details = null;
         UnityScript.Lang.Array res = new UnityScript.Lang.Array();
-        foreach (UnityEngine.GameObject node_loopVar in nodes)
+        foreach (UnityEngine.GameObject node in nodes)
         {
-            node = node_loopVar;
             node_details = (Node) node.GetComponent("Node");
             // Leaves are nodes with stored degree 1. The value comes from the Node component and
             // is not recomputed here.
@@ -404,12 +385,10 @@ public class Api : UnityEngine.MonoBehaviour
     public static UnityScript.Lang.Array getAllUnselectedNodes()
     {
         UnityScript.Lang.Array nodes = getAllNodes();
-        UnityEngine.GameObject node = null;
         Node node_details = null;
         UnityScript.Lang.Array res = new UnityScript.Lang.Array();
-        foreach (UnityEngine.GameObject node_loopVar in nodes)
+        foreach (UnityEngine.GameObject node in nodes)
         {
-            node = node_loopVar;
             node_details = (Node) node.GetComponent("Node");
             if (!node_details.selected)
             {
@@ -422,7 +401,6 @@ public class Api : UnityEngine.MonoBehaviour
     public static bool isEulerian()
     {
         UnityScript.Lang.Array nodes = getAllNodes();
-        UnityEngine.GameObject nodo = null;
         Node nodo_details = null;
         if (numConnectedComponents() != 1)
         {
@@ -434,11 +412,10 @@ public class Api : UnityEngine.MonoBehaviour
         }
         else
         {
-            foreach (UnityEngine.GameObject nodo_loopVar in nodes)
+            foreach (UnityEngine.GameObject nodo in nodes)
             {
-                nodo = nodo_loopVar;
                 nodo_details = (Node) nodo.GetComponent("Node");
-                if (((Node) nodo_details).degree % 2 != 0)
+                if (nodo_details.degree % 2 != 0)
                 {
                     return false;
                 }
@@ -449,7 +426,6 @@ public class Api : UnityEngine.MonoBehaviour
     public static bool isSemiEulerian()
     {
         UnityScript.Lang.Array nodes = getAllNodes();
-        UnityEngine.GameObject nodo = null;
         Node nodo_details = null;
         int nodesOddDegree = 0;
         if (numConnectedComponents() != 1)
@@ -462,11 +438,10 @@ public class Api : UnityEngine.MonoBehaviour
         }
         else
         {
-            foreach (UnityEngine.GameObject nodo_loopVar in nodes)
+            foreach (UnityEngine.GameObject nodo in nodes)
             {
-                nodo = nodo_loopVar;
                 nodo_details = (Node) nodo.GetComponent("Node");
-                if (((Node) nodo_details).degree % 2 != 0)
+                if (nodo_details.degree % 2 != 0)
                 {
                     nodesOddDegree++;
                 }
@@ -486,7 +461,6 @@ public class Api : UnityEngine.MonoBehaviour
         UnityScript.Lang.Array edges = getAllEdges();
         UnityEngine.GameObject node_1 = null;
         UnityEngine.GameObject node_2 = null;
-        UnityEngine.GameObject edge = null;
         Node node_details = null;
         Edge arista = null;
         UnityScript.Lang.Array analyzed_edges = new UnityScript.Lang.Array();
@@ -511,9 +485,8 @@ public class Api : UnityEngine.MonoBehaviour
                 node_details = (Node) node_1.GetComponent("Node");
                 UnityScript.Lang.Array res = getNodeEdges(node_1);
                 bool move = false;
-                foreach (UnityEngine.GameObject edge_loopVar in res)
+                foreach (UnityEngine.GameObject edge in res)
                 {
-                    edge = edge_loopVar;
                     if (edge && !inArray(edge, analyzed_edges))
                     {
                         move = true;
@@ -579,7 +552,6 @@ public class Api : UnityEngine.MonoBehaviour
     /// </summary>
     public static UnityEngine.Vector3[] getArrowCoords(UnityEngine.Vector3 origin, UnityEngine.Vector3 end, float scale)
     {
-        UnityEngine.Vector3[] arrow = null;
         UnityEngine.Vector3 V1 = new UnityEngine.Vector3(origin.x, origin.y, edge_depth);
         UnityEngine.Vector3 V2 = new UnityEngine.Vector3(end.x, end.y, edge_depth);
         UnityEngine.Vector3 W = V2 - V1;
@@ -596,8 +568,7 @@ public class Api : UnityEngine.MonoBehaviour
         UnityEngine.Vector3 V4 = V2 - (aux / 2) - (aux1 / 2);
         // The four points form two segments, tip→barb and tip→barb, so the arrow can be appended
         // as segment pairs to a discrete line.
-        arrow = new UnityEngine.Vector3[] {V2, V3, V2, V4};
-        return arrow;
+        return new UnityEngine.Vector3[] {V2, V3, V2, V4};
     }
     // Metodos GRAFO Y ARCOS
     public static UnityEngine.Vector3 getMultiOffset(UnityEngine.GameObject origin, UnityEngine.GameObject end, int multi_index, int multi_total)
@@ -669,10 +640,10 @@ public class Api : UnityEngine.MonoBehaviour
     /// </summary>
     public static void redrawEdge(UnityEngine.GameObject edge)
     {
-        UnityEngine.Transform weigth_label = null;
+        UnityEngine.Transform weight_label = null;
         UnityEngine.Transform edge_label = null;
-        Vectrosity.VectorLine w = null;
-        Vectrosity.VectorLine w_2 = null;
+        Vectrosity.VectorLine loop_line = null;
+        Vectrosity.VectorLine ellipse_line = null;
         UnityEngine.Vector3[] coords = null;
         Edge arista = null;
         arista = (Edge) edge.GetComponent("Edge");
@@ -687,9 +658,9 @@ public class Api : UnityEngine.MonoBehaviour
         {
             coords = getEdgeCoords(arista.origin, arista.end, arista.directed, arista.multi_index, arista.multi_total);
             arista.line.Resize(coords);
-            weigth_label = edge.transform.Find("w" + edge.name);
-            ((UnityEngine.TextMesh) weigth_label.GetComponent(typeof(UnityEngine.TextMesh))).text = string.Empty + arista.weight;
-            weigth_label.transform.position = getWeightPosition(edge);
+            weight_label = edge.transform.Find("w" + edge.name);
+            ((UnityEngine.TextMesh) weight_label.GetComponent(typeof(UnityEngine.TextMesh))).text = string.Empty + arista.weight;
+            weight_label.transform.position = getWeightPosition(edge);
             edge_label = edge.transform.Find("el" + edge.name);
             ((UnityEngine.TextMesh) edge_label.GetComponent(typeof(UnityEngine.TextMesh))).text = string.Empty + arista.label;
             edge_label.transform.position = getEdgeLabelPosition(edge);
@@ -697,11 +668,12 @@ public class Api : UnityEngine.MonoBehaviour
         else
         {
             scale = getNodeScale(arista.end);
-            // A self-loop is drawn as a 100-point ellipse above the node. The temporary line w_2
-            // only serves to fill pointsAux through MakeEllipse and is destroyed after the copy.
+            // A self-loop is drawn as a 100-point ellipse above the node. The temporary
+            // ellipse_line only serves to fill pointsAux through MakeEllipse and is destroyed
+            // after the copy.
             UnityEngine.Vector3[] pointsAux = new UnityEngine.Vector3[100];
-            w_2 = new Vectrosity.VectorLine("Aux_" + edge.name, pointsAux, getLineMaterial(), line_thickness); 
-            w_2.MakeEllipse(new UnityEngine.Vector3(arista.origin.transform.position.x, arista.end.transform.position.y + (2.6F * scale), edge_depth), 2.5F * scale, 2.5F * scale);
+            ellipse_line = new Vectrosity.VectorLine("Aux_" + edge.name, pointsAux, getLineMaterial(), line_thickness); 
+            ellipse_line.MakeEllipse(new UnityEngine.Vector3(arista.origin.transform.position.x, arista.end.transform.position.y + (2.6F * scale), edge_depth), 2.5F * scale, 2.5F * scale);
             if (!arista.directed)
             {
                 coords = pointsAux;
@@ -712,7 +684,7 @@ public class Api : UnityEngine.MonoBehaviour
                 // getArrowCoords with a fixed pair of points one unit to the side of the node, so
                 // it sits at the loop's foot.
                 coords = new UnityEngine.Vector3[104];
-                for (int i = 0; (i < UnityScript.Lang.Extensions.get_length(pointsAux)); i++)
+                for (int i = 0; (i < pointsAux.Length); i++)
                 {
                     coords[i] = pointsAux[i];
                 }
@@ -722,21 +694,21 @@ public class Api : UnityEngine.MonoBehaviour
                 coords[102] = arrow[2];
                 coords[103] = arrow[3];
             }
-            w = new Vectrosity.VectorLine("Line_" + edge.name, coords, getLineMaterial(), line_thickness);                
-            w.SetColor(UnityEngine.Color.black);
-            w.Draw3D();
+            loop_line = new Vectrosity.VectorLine("Line_" + edge.name, coords, getLineMaterial(), line_thickness);                
+            loop_line.SetColor(UnityEngine.Color.black);
+            loop_line.Draw3D();
             // The new line is built and drawn before the old one is destroyed, and arista.line
             // then takes it over. Each redraw of a loop replaces the VectorLine object, while
             // non-loop edges resize the existing one.
             Vectrosity.VectorLine.Destroy(ref arista.line);
-            Vectrosity.VectorLine.Destroy(ref w_2);
-            arista.line = w;            
-            weigth_label = edge.transform.Find("w" + edge.name);
-            ((UnityEngine.TextMesh) weigth_label.GetComponent(typeof(UnityEngine.TextMesh))).text = string.Empty + arista.weight;
+            Vectrosity.VectorLine.Destroy(ref ellipse_line);
+            arista.line = loop_line;            
+            weight_label = edge.transform.Find("w" + edge.name);
+            ((UnityEngine.TextMesh) weight_label.GetComponent(typeof(UnityEngine.TextMesh))).text = string.Empty + arista.weight;
             // Loop labels are placed above the node at fixed multiples of the node scale (5.7 and
             // 4.7) instead of at the edge midpoint, because a loop has no length to take a
             // midpoint of.
-            weigth_label.transform.position = arista.origin.transform.position + new UnityEngine.Vector3(0, 5.7F * scale, 0);
+            weight_label.transform.position = arista.origin.transform.position + new UnityEngine.Vector3(0, 5.7F * scale, 0);
             edge_label = edge.transform.Find("el" + edge.name);
             ((UnityEngine.TextMesh) edge_label.GetComponent(typeof(UnityEngine.TextMesh))).text = string.Empty + arista.label;
             edge_label.transform.position = arista.origin.transform.position + new UnityEngine.Vector3(0, 4.7F * scale, 0);
@@ -747,20 +719,18 @@ public class Api : UnityEngine.MonoBehaviour
     {
         Edge arista = null;
         UnityScript.Lang.Array aristas = getAllEdges();
-        UnityEngine.GameObject arist_1 = null;
-        foreach (UnityEngine.GameObject arist_1_loopVar in aristas)
+        foreach (UnityEngine.GameObject edge in aristas)
         {
-            arist_1 = arist_1_loopVar;
-            arista = (Edge) arist_1.GetComponent("Edge");
+            arista = (Edge) edge.GetComponent("Edge");
             if (!arista.removed)
             {
                 if (arista.origin.name == node1.name && arista.end.name == node2.name)
                 {
-                    redrawEdge(arist_1);
+                    redrawEdge(edge);
                 }
                 else if (arista.end.name == node1.name && arista.origin.name == node2.name)
                 {
-                    redrawEdge(arist_1);
+                    redrawEdge(edge);
                 }
             }
         }
@@ -775,10 +745,10 @@ public class Api : UnityEngine.MonoBehaviour
     }
     public static void redrawEdges()
     {
-        UnityEngine.GameObject[] ars = UnityEngine.GameObject.FindGameObjectsWithTag("Edge");
-        foreach (UnityEngine.GameObject ua in ars)
+        UnityEngine.GameObject[] edges = UnityEngine.GameObject.FindGameObjectsWithTag("Edge");
+        foreach (UnityEngine.GameObject edge in edges)
         {
-            redrawEdge(ua);
+            redrawEdge(edge);
         }
     }
     //Metodos UI
@@ -796,7 +766,7 @@ public class Api : UnityEngine.MonoBehaviour
         node_details = (Node) node.GetComponent("Node");
         // The new border is drawn before the previous one is destroyed. Each node keeps exactly
         // one border line.
-        if (((Node) node_details).border != null)
+        if (node_details.border != null)
         {
             Vectrosity.VectorLine.Destroy(ref node_details.border);
         }
@@ -811,25 +781,23 @@ public class Api : UnityEngine.MonoBehaviour
         attr = (Node) node.GetComponent("Node");
         if (!directed)
         {
-            degree = string.Empty + ((Node) attr).degree;
+            degree = string.Empty + attr.degree;
         }
         else
         {
-            degree = string.Empty + ((Node) attr).indegree + "," + ((Node) attr).outdegree;
+            degree = string.Empty + attr.indegree + "," + attr.outdegree;
         }
         ((UnityEngine.TextMesh) degree_label.GetComponent(typeof(UnityEngine.TextMesh))).text = degree;
         // Same width rule as the custom label. "2,3" has 3 characters, so the width is 2.6.
-        degree_background.transform.localScale = new UnityEngine.Vector3(1.7f + (0.3f * UnityScript.Lang.Extensions.get_length(degree)), 1.13f, 0.012f);
+        degree_background.transform.localScale = new UnityEngine.Vector3(1.7f + (0.3f * degree.Length), 1.13f, 0.012f);
     }
     public static void toggle_degrees(bool show, bool directed)
     {
         UnityScript.Lang.Array nodes = getAllNodes();
-        UnityEngine.GameObject node;
         UnityEngine.Transform degree_label;
         UnityEngine.Transform degree_background;
-        foreach (UnityEngine.GameObject node_loopVar in nodes)
+        foreach (UnityEngine.GameObject node in nodes)
         {
-            node = node_loopVar;
             degree_label = node.transform.Find("degree_label");
             degree_background = node.transform.Find("degree_background");            
             degree_label.GetComponent<UnityEngine.Renderer>().enabled = show;
@@ -873,11 +841,9 @@ public class Api : UnityEngine.MonoBehaviour
     {
         Edge arista = null;
         UnityScript.Lang.Array aristas = getAllEdges();
-        UnityEngine.GameObject arist_1 = null;
-        foreach (UnityEngine.GameObject arist_1_loopVar in aristas)
+        foreach (UnityEngine.GameObject edge in aristas)
         {
-            arist_1 = arist_1_loopVar;
-            arista = (Edge) arist_1.GetComponent("Edge");
+            arista = (Edge) edge.GetComponent("Edge");
             if (arista.origin.name == arista.end.name)
             {
                 return true;
@@ -889,11 +855,9 @@ public class Api : UnityEngine.MonoBehaviour
     {
         Edge arista = null;
         UnityScript.Lang.Array aristas = getAllEdges();
-        UnityEngine.GameObject arist_1 = null;
-        foreach (UnityEngine.GameObject arist_1_loopVar in aristas)
+        foreach (UnityEngine.GameObject edge in aristas)
         {
-            arist_1 = arist_1_loopVar;
-            arista = (Edge) arist_1.GetComponent("Edge");
+            arista = (Edge) edge.GetComponent("Edge");
             // multi_total greater than 1 means parallel edges, whichever way they point.
             if (arista.multi_total > 1)
             {
@@ -910,11 +874,9 @@ public class Api : UnityEngine.MonoBehaviour
         Edge arista = null;
         UnityScript.Lang.Array aristas = getAllEdges();
         UnityScript.Lang.Array nodos = new UnityScript.Lang.Array();
-        UnityEngine.GameObject arist_1 = null;
-        foreach (UnityEngine.GameObject arist_1_loopVar in aristas)
+        foreach (UnityEngine.GameObject edge in aristas)
         {
-            arist_1 = arist_1_loopVar;
-            arista = (Edge) arist_1.GetComponent("Edge");
+            arista = (Edge) edge.GetComponent("Edge");
             if (!arista.removed)
             {
                 if (!directed_graph)
@@ -965,12 +927,10 @@ public class Api : UnityEngine.MonoBehaviour
     public static string getAdjacencyList()
     {
         UnityScript.Lang.Array nodes = getAllNodes();
-        UnityEngine.GameObject node = null;
         string adyacencia = string.Empty;
         UnityScript.Lang.Array lista_adyacencia;
-        foreach (UnityEngine.GameObject node_loopVar in nodes)
+        foreach (UnityEngine.GameObject node in nodes)
         {
-            node = node_loopVar;
             adyacencia += "\t" + getNodeLabel(node) + " => ";
             // The list is always undirected, whatever the graph's mode.
             lista_adyacencia = getAdjacentNodes(node, false);
@@ -985,8 +945,6 @@ public class Api : UnityEngine.MonoBehaviour
     public static int numConnectedComponents()
     {
         UnityScript.Lang.Array nodes = getAllNodes();
-        UnityEngine.GameObject node = null;
-        UnityEngine.GameObject n = null;
         UnityScript.Lang.Array pila = new UnityScript.Lang.Array();
         UnityScript.Lang.Array analizados = new UnityScript.Lang.Array();
         bool solo_visitados;
@@ -1006,9 +964,8 @@ public class Api : UnityEngine.MonoBehaviour
             // Each outer pass seeds the stack with the first node not yet analysed. Every seed
             // that gets expanded counts one component.
             pila = new UnityScript.Lang.Array();
-            foreach (UnityEngine.GameObject node_loopVar in nodes)
+            foreach (UnityEngine.GameObject node in nodes)
             {
-                node = node_loopVar;
                 if (!inArray(node, analizados))
                 {
                     pila.Push(node);
@@ -1023,18 +980,16 @@ public class Api : UnityEngine.MonoBehaviour
                 while (true)
                 {
                     solo_visitados = false;
-                    foreach (UnityEngine.GameObject node_loopVar in pila)
+                    foreach (UnityEngine.GameObject node in pila)
                     {
-                        node = node_loopVar;
                         if (!inArray(node, analizados))
                         {
                             solo_visitados = true;
                             // Adjacency is always taken as undirected here, so a directed graph is
                             // counted by weak connectivity.
                             UnityScript.Lang.Array res = getAdjacentNodes(node, false);
-                            foreach (UnityEngine.GameObject n_loopVar in res)
+                            foreach (UnityEngine.GameObject n in res)
                             {
-                                n = n_loopVar;
                                 if (!inArray(n, pila))
                                 {
                                     pila.Push(n);
@@ -1061,17 +1016,15 @@ public class Api : UnityEngine.MonoBehaviour
     {
         UnityEngine.GameObject[] nodes = UnityEngine.GameObject.FindGameObjectsWithTag("Node");
         Node node_details = null;
-        UnityEngine.GameObject nodo = null;
         UnityScript.Lang.Array res = new UnityScript.Lang.Array();
-        foreach (UnityEngine.GameObject nodo_loopVar in nodes)
+        foreach (UnityEngine.GameObject nodo in nodes)
         {
-            nodo = nodo_loopVar;
             if (nodo != null)
             {
                 node_details = (Node) nodo.GetComponent("Node");
                 // Components that are missing or marked removed are skipped, so tagged objects
                 // awaiting destruction do not count.
-                if (node_details != null && !((Node) node_details).removed)
+                if (node_details != null && !node_details.removed)
                 {
                     res.Push(nodo);
                 }
@@ -1083,16 +1036,14 @@ public class Api : UnityEngine.MonoBehaviour
     {
         UnityEngine.GameObject[] edges = UnityEngine.GameObject.FindGameObjectsWithTag("Edge");
         Edge edge_details = null;
-        UnityEngine.GameObject edge = null;
         UnityScript.Lang.Array res = new UnityScript.Lang.Array();
-        foreach (UnityEngine.GameObject edge_loopVar in edges)
+        foreach (UnityEngine.GameObject edge in edges)
         {
-            edge = edge_loopVar;
             if (edge != null)
             {
                 edge_details = (Edge) edge.GetComponent("Edge");
                 // Unlike getAllNodes, this does not check for a missing Edge component.
-                if (!((Edge) edge_details).removed)
+                if (!edge_details.removed)
                 {
                     res.Push(edge);
                 }
@@ -1103,13 +1054,11 @@ public class Api : UnityEngine.MonoBehaviour
     public static UnityEngine.GameObject getEdgeByName(string name)
     {
         UnityScript.Lang.Array edges = getAllEdges();
-        UnityEngine.GameObject no_1 = null;
-        foreach (UnityEngine.GameObject no_1_loopVar in edges)
+        foreach (UnityEngine.GameObject edge in edges)
         {
-            no_1 = no_1_loopVar;
-            if (no_1.name == name)
+            if (edge.name == name)
             {
-                return no_1;
+                return edge;
             }
         }
         return null;
@@ -1143,20 +1092,18 @@ public class Api : UnityEngine.MonoBehaviour
     {
         Edge arista = null;
         UnityScript.Lang.Array aristas = getAllEdges();
-        UnityEngine.GameObject arist_1 = null;
-        foreach (UnityEngine.GameObject arist_1_loopVar in aristas)
+        foreach (UnityEngine.GameObject edge in aristas)
         {
-            arist_1 = arist_1_loopVar;
-            arista = (Edge) arist_1.GetComponent("Edge");
+            arista = (Edge) edge.GetComponent("Edge");
             if (!arista.removed)
             {
                 if (arista.origin.name == node1.name && arista.end.name == node2.name)
                 {
-                    return arist_1;
+                    return edge;
                 }
                 else if (arista.end.name == node1.name && arista.origin.name == node2.name)
                 {
-                    return arist_1;
+                    return edge;
                 }
             }
         }
@@ -1170,7 +1117,7 @@ public class Api : UnityEngine.MonoBehaviour
     {
         if (edge == null) return false;
         Edge attr = null;
-        UnityEngine.Transform weigth_label = edge.transform.Find("w" + edge.name);
+        UnityEngine.Transform weight_label = edge.transform.Find("w" + edge.name);
         UnityEngine.Transform edge_label = edge.transform.Find("el" + edge.name);
         attr = (Edge) edge.GetComponent("Edge");
         // toggle flips the selection, and otherwise the edge is forced to selected.
@@ -1182,13 +1129,13 @@ public class Api : UnityEngine.MonoBehaviour
         if (!attr.selected)
         {
             attr.line.SetColor(UnityEngine.Color.black);
-            ((UnityEngine.TextMesh) weigth_label.GetComponent(typeof(UnityEngine.TextMesh))).color = UnityEngine.Color.black;
+            ((UnityEngine.TextMesh) weight_label.GetComponent(typeof(UnityEngine.TextMesh))).color = UnityEngine.Color.black;
             ((UnityEngine.TextMesh) edge_label.GetComponent(typeof(UnityEngine.TextMesh))).color = UnityEngine.Color.black;
         }
         else
         {
             attr.line.SetColor(color);
-            ((UnityEngine.TextMesh) weigth_label.GetComponent(typeof(UnityEngine.TextMesh))).color = color;
+            ((UnityEngine.TextMesh) weight_label.GetComponent(typeof(UnityEngine.TextMesh))).color = color;
             ((UnityEngine.TextMesh) edge_label.GetComponent(typeof(UnityEngine.TextMesh))).color = color;
         }
         return attr.selected;
@@ -1310,9 +1257,9 @@ public class Api : UnityEngine.MonoBehaviour
     {
         UnityEngine.GameObject[] edges = UnityEngine.GameObject.FindGameObjectsWithTag("Edge");
         Edge edge = null;
-        foreach (UnityEngine.GameObject edge_loopVar in edges)
+        foreach (UnityEngine.GameObject edge_object in edges)
         {
-            edge = (Edge) edge_loopVar.GetComponent("Edge");
+            edge = (Edge) edge_object.GetComponent("Edge");
             if (edge.origin.name == node_origin.name && edge.end.name == node_end.name && !edge.removed)
             {
                 return true;
@@ -1373,9 +1320,9 @@ public class Api : UnityEngine.MonoBehaviour
         float y_fin = y_ini + length_y;
         if (!show)
         {
-            foreach (Vectrosity.VectorLine linea_loopVar in grid)
+            foreach (Vectrosity.VectorLine grid_line in grid)
             {
-                linea = linea_loopVar;
+                linea = grid_line;
                 Vectrosity.VectorLine.Destroy(ref linea);
             }
             grid = new UnityScript.Lang.Array(0);
@@ -1386,9 +1333,9 @@ public class Api : UnityEngine.MonoBehaviour
             // changed.
             if (force)
             {
-                foreach (Vectrosity.VectorLine linea_loopVar in grid)
+                foreach (Vectrosity.VectorLine grid_line in grid)
                 {
-                    linea = linea_loopVar;
+                    linea = grid_line;
                     Vectrosity.VectorLine.Destroy(ref linea);
                 }
                 grid = new UnityScript.Lang.Array(0);
@@ -1399,7 +1346,7 @@ public class Api : UnityEngine.MonoBehaviour
                 // The camera position is remembered so later calls can tell how far the view has
                 // moved since the grid was built.
                 grid_position = UnityEngine.Camera.main.transform.position;
-                grid = (UnityScript.Lang.Array) new Vectrosity.VectorLine[length_x + length_y];
+                grid = new Vectrosity.VectorLine[length_x + length_y];
                 for (t = (int) x_ini; t < x_fin; t++)
                 {
                     if ((t % grid_size) == 0)
@@ -1442,9 +1389,9 @@ public class Api : UnityEngine.MonoBehaviour
                 }
                 // After a larger move the lines are only destroyed. The call that follows sees an
                 // empty grid and rebuilds it around the new camera position.
-                foreach (Vectrosity.VectorLine linea_loopVar in grid)
+                foreach (Vectrosity.VectorLine grid_line in grid)
                 {
-                    linea = linea_loopVar;
+                    linea = grid_line;
                     Vectrosity.VectorLine.Destroy(ref linea);
                 }
                 grid = new UnityScript.Lang.Array(0);
@@ -1459,12 +1406,10 @@ public class Api : UnityEngine.MonoBehaviour
     {
         Edge arista = null;
         UnityScript.Lang.Array aristas = getAllEdges();
-        UnityEngine.GameObject arist_1 = null;
         int index = 0;
-        foreach (UnityEngine.GameObject arist_1_loopVar in aristas)
+        foreach (UnityEngine.GameObject edge in aristas)
         {
-            arist_1 = arist_1_loopVar;
-            arista = (Edge) arist_1.GetComponent("Edge");
+            arista = (Edge) edge.GetComponent("Edge");
             if ((arista.origin.name == n1.name && arista.end.name == n2.name) || (arista.origin.name == n2.name && arista.end.name == n1.name))
             {
                 arista.multi_index = index;
@@ -1480,12 +1425,10 @@ public class Api : UnityEngine.MonoBehaviour
     {
         Edge arista = null;
         UnityScript.Lang.Array aristas = getAllEdges();
-        UnityEngine.GameObject arist_1 = null;
         int total = 0;
-        foreach (UnityEngine.GameObject arist_1_loopVar in aristas)
+        foreach (UnityEngine.GameObject edge in aristas)
         {
-            arist_1 = arist_1_loopVar;
-            arista = (Edge) arist_1.GetComponent("Edge");
+            arista = (Edge) edge.GetComponent("Edge");
             if ((arista.origin.name == n1.name && arista.end.name == n2.name))
             {
                 total++;
@@ -1502,11 +1445,9 @@ public class Api : UnityEngine.MonoBehaviour
         int total = getMultiTotal(n1, n2);
         Edge arista = null;
         UnityScript.Lang.Array aristas = getAllEdges();
-        UnityEngine.GameObject arist_1 = null;
-        foreach (UnityEngine.GameObject arist_1_loopVar in aristas)
+        foreach (UnityEngine.GameObject edge in aristas)
         {
-            arist_1 = arist_1_loopVar;
-            arista = (Edge) arist_1.GetComponent("Edge");
+            arista = (Edge) edge.GetComponent("Edge");
             if (arista.origin.name == n1.name && arista.end.name == n2.name)
             {
                 arista.multi_total = total;
