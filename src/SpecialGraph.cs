@@ -1,7 +1,6 @@
 using System;
 using UnityScript.Lang;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using Vectrosity;
 using Object = UnityEngine.Object;
 using Math = System.Math;
@@ -17,14 +16,14 @@ public class SpecialGraph : MonoBehaviour
 	{
 		// Adding an empty string makes the result a plain string even when the localizer returns
 		// something else.
-		return RuntimeServices.op_Addition(Localizer.t(text), string.Empty);
+		return Localizer.t(text) + string.Empty;
 	}
 	
 	public virtual void  Start()
 	{
 		// Every builder calls into main, so Start must have run before any of them. main is found
 		// through the "Main" component on the main camera.
-		main = ((Main)((Component)Camera.main).GetComponent("Main"));
+		main = (Main)Camera.main.GetComponent("Main");
 	}
 	
 	public virtual void  Update()
@@ -39,47 +38,43 @@ public class SpecialGraph : MonoBehaviour
 	{
 		string name = string.Empty;
 		
-		// This local shadows the enum type name. Each comparison still resolves to the enum
-		// members, because C# allows a member access on a variable whose name matches its type.
-		graphs graphs = graph;
-		
-		if (graphs == graphs.Complete)
+		if (graph == graphs.Complete)
 		{
 			name = _t("Complete");
 		}						
-		else if (graphs == graphs.Cycle)
+		else if (graph == graphs.Cycle)
 		{
 			name = _t("Cycle");
 		}			
-		else if (graphs == graphs.Wheel)
+		else if (graph == graphs.Wheel)
 		{
 			name = _t("Wheel");
 		}			
-		else if (graphs == graphs.Petersen)
+		else if (graph == graphs.Petersen)
 		{
 			name = _t("Petersen");
 		}			
-		else if (graphs == graphs.Herschel)
+		else if (graph == graphs.Herschel)
 		{
 			name = _t("Herschel");
 		}			
-		else if (graphs == graphs.Bipartite)
+		else if (graph == graphs.Bipartite)
 		{
 			name = _t("Bipartite");
 		}			
-		else if (graphs == graphs.Star)
+		else if (graph == graphs.Star)
 		{
 			name = _t("Star");
 		}			
-		else if (graphs == graphs.Grotzsch)
+		else if (graph == graphs.Grotzsch)
 		{
 			name = _t("Grötzsch");
 		}			
-		else if (graphs == graphs.Platonic)
+		else if (graph == graphs.Platonic)
 		{
 			name = _t("Platonic");
 		}			
-		else if (graphs == graphs.Grid)
+		else if (graph == graphs.Grid)
 		{
 			name = _t("Grid");
 		}			
@@ -157,31 +152,15 @@ public class SpecialGraph : MonoBehaviour
 		
 		UnityScript.Lang.Array nodes = Api.getAllNodes();
 		
-		IEnumerator outerEnumerator = UnityRuntimeServices.GetEnumerator(nodes);
-		while (outerEnumerator.MoveNext())
+		foreach (GameObject origin in nodes)
 		{
-			object originObject = outerEnumerator.Current;
-			if (!(originObject is GameObject))
+			foreach (GameObject end in nodes)
 			{
-				originObject = RuntimeServices.Coerce(originObject, typeof(GameObject));
-			}
-			GameObject origin = (GameObject)originObject;
-			IEnumerator innerEnumerator = UnityRuntimeServices.GetEnumerator(nodes);
-			while (innerEnumerator.MoveNext())
-			{
-				object endObject = innerEnumerator.Current;
-                if (!(endObject is GameObject))
-                {
-                    endObject = RuntimeServices.Coerce(endObject, typeof(GameObject));
-                }
-                GameObject end = (GameObject)endObject;
                 // Each pair is visited twice, as (a, b) and (b, a). The edgeExists check keeps the
                 // second visit from adding a parallel edge.
-                if (((Object)origin != (Object)end) && (!Api.edgeExists(origin, end)))
+                if ((origin != end) && (!Api.edgeExists(origin, end)))
 				{
 					main.createEdge(origin, end, 1, string.Empty, false);
-					UnityRuntimeServices.Update(outerEnumerator, origin);
-					UnityRuntimeServices.Update(innerEnumerator, end);
 				}
 			}						
 			// Yielding after each origin node keeps large complete graphs from freezing a single
@@ -190,7 +169,7 @@ public class SpecialGraph : MonoBehaviour
 		}
 		yield return new WaitForEndOfFrame();
 		
-		main.showLoading = (false);
+		main.showLoading = false;
 	}
 	
 	/// <summary>
@@ -216,19 +195,7 @@ public class SpecialGraph : MonoBehaviour
 				object origin = Api.getNodeByIndex(i - 1);
 				object end = Api.getNodeByIndex(i);
 
-                Main mainScript = main;
-                object originObject = origin;
-                if (!(originObject is GameObject))
-                {
-                    originObject = RuntimeServices.Coerce(originObject, typeof(GameObject));
-                }
-                GameObject originNode = (GameObject)originObject;
-                object endObject = end;
-                if (!(endObject is GameObject))
-                {
-                    endObject = RuntimeServices.Coerce(endObject, typeof(GameObject));
-                }
-                mainScript.createEdge(originNode, (GameObject)endObject, 1, string.Empty, true);
+                main.createEdge((GameObject)origin, (GameObject)end, 1, string.Empty, true);
 				
 				// The closing edge is added in the same pass as the final consecutive edge, so the
 				// ring is finished before the last yield. Two nodes are already joined by the one
@@ -236,19 +203,7 @@ public class SpecialGraph : MonoBehaviour
 				if (i == nodes.length - 1 && nodes.length > 2)
 				{
 					var first = Api.getNodeByIndex(0);
-                    Main closingMain = main;
-                    object lastObject = end;
-                    if (!(lastObject is GameObject))
-                    {
-                        lastObject = RuntimeServices.Coerce(lastObject, typeof(GameObject));
-                    }
-                    GameObject destination = (GameObject)lastObject;
-                    object firstObject = first;
-                    if (!(firstObject is GameObject))
-                    {
-                        firstObject = RuntimeServices.Coerce(firstObject, typeof(GameObject));
-                    }
-                    closingMain.createEdge(destination, (GameObject)firstObject, 1, string.Empty, true);
+                    main.createEdge((GameObject)end, (GameObject)first, 1, string.Empty, true);
 					
 				}
 				
@@ -258,7 +213,7 @@ public class SpecialGraph : MonoBehaviour
 		}
 		yield return new WaitForEndOfFrame();
 		
-		main.showLoading = (false);
+		main.showLoading = false;
 	}
 	
 	/// <summary>
@@ -288,38 +243,14 @@ public class SpecialGraph : MonoBehaviour
 				object origin = Api.getNodeByIndex(i - 1);
 				object end = Api.getNodeByIndex(i);
 
-                Main mainScript = main;
-                object originObject = origin;
-                if (!(originObject is GameObject))
-                {
-                    originObject = RuntimeServices.Coerce(originObject, typeof(GameObject));
-                }
-                GameObject originNode = (GameObject)originObject;
-                object endObject = end;
-                if (!(endObject is GameObject))
-                {
-                    endObject = RuntimeServices.Coerce(endObject, typeof(GameObject));
-                }
-                mainScript.createEdge(originNode, (GameObject)endObject, 1, string.Empty, true);
+                main.createEdge((GameObject)origin, (GameObject)end, 1, string.Empty, true);
 				
 				if (i == nodes.length - 1)
 				{
 					// The rim closes back to index 1, the first rim node, not to the hub at index
 					// 0.
 					var first = Api.getNodeByIndex(1);
-                    Main closingMain = main;
-                    object lastObject = end;
-                    if (!(lastObject is GameObject))
-                    {
-                        lastObject = RuntimeServices.Coerce(lastObject, typeof(GameObject));
-                    }
-                    GameObject destination = (GameObject)lastObject;
-                    object firstObject = first;
-                    if (!(firstObject is GameObject))
-                    {
-                        firstObject = RuntimeServices.Coerce(firstObject, typeof(GameObject));
-                    }
-                    closingMain.createEdge(destination, (GameObject)firstObject, 1, string.Empty, true);
+                    main.createEdge((GameObject)end, (GameObject)first, 1, string.Empty, true);
 					
 				}
 				
@@ -330,25 +261,13 @@ public class SpecialGraph : MonoBehaviour
 		
         // Adds a spoke from the hub to every other node. No yield happens inside this loop, so all
         // spokes appear in one frame.
-        object nactual = Api.getNodeByIndex(0);
+        object hub = Api.getNodeByIndex(0);
 		int j = 1;
 		while (j < nodes.length)
 		{
 			object end = Api.getNodeByIndex(j);
 
-            Main hubMain = main;
-            object hubObject = nactual;
-            if (!(hubObject is GameObject))
-            {
-                hubObject = RuntimeServices.Coerce(hubObject, typeof(GameObject));
-            }
-            GameObject hubNode = (GameObject)hubObject;
-            object spokeObject = end;
-            if (!(spokeObject is GameObject))
-            {
-                spokeObject = RuntimeServices.Coerce(spokeObject, typeof(GameObject));
-            }
-            hubMain.createEdge(hubNode, (GameObject)spokeObject, 1f, string.Empty, true);
+            main.createEdge((GameObject)hub, (GameObject)end, 1f, string.Empty, true);
 			
 		j ++;
 		}
@@ -356,7 +275,7 @@ public class SpecialGraph : MonoBehaviour
 		
 		yield return new WaitForEndOfFrame();
 		
-		main.showLoading = (false);
+		main.showLoading = false;
 	}
 	
 	/// <summary>
@@ -372,33 +291,21 @@ public class SpecialGraph : MonoBehaviour
 		var nodes = Api.getAllNodes();
 		
 		
-		object nactual = Api.getNodeByIndex(0);
+		object hub = Api.getNodeByIndex(0);
 		int i = 1;
 		// With graph_number_nodes = 1 the loop body never runs, leaving just the hub.
 		while (i < nodes.length)
 		{
 			object end = Api.getNodeByIndex(i);
 
-            Main hubMain = main;
-            object hubObject = nactual;
-            if (!(hubObject is GameObject))
-            {
-                hubObject = RuntimeServices.Coerce(hubObject, typeof(GameObject));
-            }
-            GameObject hubNode = (GameObject)hubObject;
-            object spokeObject = end;
-            if (!(spokeObject is GameObject))
-            {
-                spokeObject = RuntimeServices.Coerce(spokeObject, typeof(GameObject));
-            }
-            hubMain.createEdge(hubNode, (GameObject)spokeObject, 1f, string.Empty, true);
+            main.createEdge((GameObject)hub, (GameObject)end, 1f, string.Empty, true);
 			
 			yield return new WaitForEndOfFrame();
 		i ++;
 		}
 		yield return new WaitForEndOfFrame();
 		
-		main.showLoading = (false);
+		main.showLoading = false;
 	}
 		
 	/// <summary>
@@ -413,7 +320,7 @@ public class SpecialGraph : MonoBehaviour
 		
 		// The loading flag is cleared right after the coroutine is started. The coroutine is not
 		// awaited.
-		main.showLoading = (false);
+		main.showLoading = false;
 	}
 	
 	public virtual void  createHerschel()
@@ -425,7 +332,7 @@ public class SpecialGraph : MonoBehaviour
 		
 		// The flag is cleared right after StartCoroutine returns, not after the graph has finished
 		// loading.
-		main.showLoading = (false);
+		main.showLoading = false;
 	}
 	
 	public virtual void  createGrotzsch()
@@ -435,7 +342,7 @@ public class SpecialGraph : MonoBehaviour
 		// The loading flag is cleared straight after starting the coroutine, as in the other
 		// stored layouts.
 		StartCoroutine(main.unserializeGraph(grotzsch));
-		main.showLoading = (false);
+		main.showLoading = false;
 	}
 	
 	/// <summary>
@@ -457,7 +364,7 @@ public class SpecialGraph : MonoBehaviour
 		while (i < nodes1)
 		{
 			
-			main.createNode(RuntimeServices.op_Addition(string.Empty, last_node_id), new Vector3(cursorx, cursory, 0), RuntimeServices.op_Addition(string.Empty, last_node_id));
+			main.createNode(string.Empty + last_node_id, new Vector3(cursorx, cursory, 0), string.Empty + last_node_id);
 			
 			cursorx += radius;
 			last_node_id ++;
@@ -476,7 +383,7 @@ public class SpecialGraph : MonoBehaviour
 		while (j < nodes2)
 		{
 			
-			main.createNode(RuntimeServices.op_Addition(string.Empty, last_node_id), new Vector3(cursorx, cursory, 0), RuntimeServices.op_Addition(string.Empty, last_node_id));
+			main.createNode(string.Empty + last_node_id, new Vector3(cursorx, cursory, 0), string.Empty + last_node_id);
 			
 			cursorx += radius;
 			last_node_id ++;
@@ -503,34 +410,11 @@ public class SpecialGraph : MonoBehaviour
 				
                 // The two ranges are disjoint, so origin and end are always different nodes here.
                 // The check only guards getNodeByIndex returning the same object twice.
-                if (RuntimeServices.EqualityOperator(origin, end) == false)
+                if (!Equals(origin, end))
                 {
-                    object originObject = origin;
-                    if (!(originObject is GameObject))
+                    if (!Api.edgeExists((GameObject)origin, (GameObject)end))
                     {
-                        originObject = RuntimeServices.Coerce(originObject, typeof(GameObject));
-                    }
-                    GameObject originNode = (GameObject)originObject;
-                    object endObject = end;
-                    if (!(endObject is GameObject))
-                    {
-                        endObject = RuntimeServices.Coerce(endObject, typeof(GameObject));
-                    }
-                    if (!Api.edgeExists(originNode, (GameObject)endObject))
-                    {
-                        Main edgeMain = main;
-                        object edgeOriginObject = origin;
-                        if (!(edgeOriginObject is GameObject))
-                        {
-                            edgeOriginObject = RuntimeServices.Coerce(edgeOriginObject, typeof(GameObject));
-                        }
-                        GameObject edgeOrigin = (GameObject)edgeOriginObject;
-                        object edgeEndObject = end;
-                        if (!(edgeEndObject is GameObject))
-                        {
-                            edgeEndObject = RuntimeServices.Coerce(edgeEndObject, typeof(GameObject));
-                        }
-                        edgeMain.createEdge(edgeOrigin, (GameObject)edgeEndObject, 1f, string.Empty, false);
+                        main.createEdge((GameObject)origin, (GameObject)end, 1f, string.Empty, false);
                         // Yields once per created edge, so a large bipartite graph is drawn
                         // gradually.
                         yield return new WaitForEndOfFrame();
@@ -545,7 +429,7 @@ public class SpecialGraph : MonoBehaviour
 		
 		yield return new WaitForEndOfFrame();
 		
-		main.showLoading = (false);
+		main.showLoading = false;
 	}
 	
 	/// <summary>
@@ -586,7 +470,7 @@ public class SpecialGraph : MonoBehaviour
 		}
 		else
 		{
-			main.showLoading = (false);
+			main.showLoading = false;
 		}
 	}
 	
@@ -615,7 +499,7 @@ public class SpecialGraph : MonoBehaviour
 			j = 0;
 			while (j < cols)
 			{
-				main.createNode(RuntimeServices.op_Addition(string.Empty, last_node_id), new Vector3(cursorx, cursory, 0), RuntimeServices.op_Addition(string.Empty, last_node_id));
+				main.createNode(string.Empty + last_node_id, new Vector3(cursorx, cursory, 0), string.Empty + last_node_id);
 				
 				cursorx += radius;
 				last_node_id++;
@@ -652,36 +536,13 @@ public class SpecialGraph : MonoBehaviour
 				if (j > 0)
 				{
 					var end_hor = Api.getNodeByIndex(index - 1);
-                    if (RuntimeServices.EqualityOperator(origin, end_hor) == false)
+                    if (!Equals(origin, end_hor))
                     {
-                        // Api returns untyped objects, so each value is coerced to GameObject
+                        // Api returns untyped objects, so each value is cast to GameObject
                         // before createEdge or edgeExists, which take GameObject.
-                        object originObject = origin;
-                        if (!(originObject is GameObject))
+                        if (!Api.edgeExists((GameObject)origin, (GameObject)end_hor))
                         {
-                            originObject = RuntimeServices.Coerce(originObject, typeof(GameObject));
-                        }
-                        GameObject originNode = (GameObject)originObject;
-                        object endObject = end_hor;
-                        if (!(endObject is GameObject))
-                        {
-                            endObject = RuntimeServices.Coerce(endObject, typeof(GameObject));
-                        }
-                        if (!Api.edgeExists(originNode, (GameObject)endObject))
-                        {
-                            Main edgeMain = main;
-                            object edgeOriginObject = origin;
-                            if (!(edgeOriginObject is GameObject))
-                            {
-                                edgeOriginObject = RuntimeServices.Coerce(edgeOriginObject, typeof(GameObject));
-                            }
-                            GameObject edgeOrigin = (GameObject)edgeOriginObject;
-                            object edgeEndObject = end_hor;
-                            if (!(edgeEndObject is GameObject))
-                            {
-                                edgeEndObject = RuntimeServices.Coerce(edgeEndObject, typeof(GameObject));
-                            }
-                            edgeMain.createEdge(edgeOrigin, (GameObject)edgeEndObject, 1f, string.Empty, false);
+                            main.createEdge((GameObject)origin, (GameObject)end_hor, 1f, string.Empty, false);
                             yield return new WaitForEndOfFrame();
 
                         }
@@ -693,34 +554,11 @@ public class SpecialGraph : MonoBehaviour
 				if (i > 0)
 				{
 					var end_ver = Api.getNodeByIndex(index - cols);
-                    if (RuntimeServices.EqualityOperator(origin, end_ver) == false)
+                    if (!Equals(origin, end_ver))
                     {
-                        object verOriginObject = origin;
-                        if (!(verOriginObject is GameObject))
+                        if (!Api.edgeExists((GameObject)origin, (GameObject)end_ver))
                         {
-                            verOriginObject = RuntimeServices.Coerce(verOriginObject, typeof(GameObject));
-                        }
-                        GameObject verOriginNode = (GameObject)verOriginObject;
-                        object verEndObject = end_ver;
-                        if (!(verEndObject is GameObject))
-                        {
-                            verEndObject = RuntimeServices.Coerce(verEndObject, typeof(GameObject));
-                        }
-                        if (!Api.edgeExists(verOriginNode, (GameObject)verEndObject))
-                        {
-                            Main verEdgeMain = main;
-                            object verEdgeOriginObject = origin;
-                            if (!(verEdgeOriginObject is GameObject))
-                            {
-                                verEdgeOriginObject = RuntimeServices.Coerce(verEdgeOriginObject, typeof(GameObject));
-                            }
-                            GameObject verEdgeOrigin = (GameObject)verEdgeOriginObject;
-                            object verEdgeEndObject = end_ver;
-                            if (!(verEdgeEndObject is GameObject))
-                            {
-                                verEdgeEndObject = RuntimeServices.Coerce(verEdgeEndObject, typeof(GameObject));
-                            }
-                            verEdgeMain.createEdge(verEdgeOrigin, (GameObject)verEdgeEndObject, 1f, string.Empty, false);
+                            main.createEdge((GameObject)origin, (GameObject)end_ver, 1f, string.Empty, false);
                             yield return new WaitForEndOfFrame();
 
                         }
@@ -740,7 +578,7 @@ public class SpecialGraph : MonoBehaviour
 		
 		// The loading flag is cleared only after every node and edge exists, unlike the
 		// stored-layout builders.
-		main.showLoading = (false);
+		main.showLoading = false;
 	}
 		
 }

@@ -1,5 +1,5 @@
 // Stand-in for the UnityScript runtime (UnityScript.Lang), which NuGet does not serve: the
-// dynamic Array, the length extension and the enumerator helpers that converted scripts call.
+// dynamic Array that converted scripts call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -78,19 +78,5 @@ namespace UnityScript.Lang
         {
             for (int i = 0; i < items.Count; i++) yield return items[i];
         }
-    }
-
-    public static class Extensions
-    {
-        public static int get_length(string s) { return s.Length; }
-        public static int get_length(System.Array a) { return a.Length; }
-    }
-
-    public static class UnityRuntimeServices
-    {
-        public static IEnumerator GetEnumerator(object o) { return ((IEnumerable)o).GetEnumerator(); }
-
-        /// <summary>Writes a loop variable back into the enumerated collection; the app's loops never change it.</summary>
-        public static void Update(IEnumerator e, object value) { }
     }
 }
