@@ -122,17 +122,15 @@ public class Algorithm : MonoBehaviour {
             // rejected still counts, unless a later color in the palette is accepted anyway, which
             // leaves the highest tried position as the count.
             if (color_number > colors_used) colors_used = color_number;
-            // Despite its name, this flag is true while no neighbour has the candidate color,
-            // which means the color is free to use.
-            bool isAdjacent = true;
+            bool colorIsFree = true;
 
             foreach (GameObject node_adj in adjacents)
             {
                 adjacent = node_adj;
-                if (main.getNodeColor(adjacent).Equals(color)) isAdjacent = false;
+                if (main.getNodeColor(adjacent).Equals(color)) colorIsFree = false;
             }
 
-            if (isAdjacent)
+            if (colorIsFree)
             {
                 main.selectNode(node, (Color)color, Color.white, false);
                 break;
@@ -793,7 +791,7 @@ public class Algorithm : MonoBehaviour {
         for (int i = 0; i < Api.getAllNodes().length; i++)
         {
             int index = i + 6;
-            colors[index] = new Color(Random.Range((float)0, 1f), Random.Range((float)0, 1f), Random.Range((float)0, 1f));
+            colors[index] = new Color(Random.Range(0f, 1f), Random.Range(0f, 1f), Random.Range(0f, 1f));
         }
 
         showLog = false;
@@ -2467,10 +2465,10 @@ public class Algorithm : MonoBehaviour {
                         message = _t("Node ") + Api.getNodeLabel(node) + ", " + (adjacents.length) + " " + _t("neighbors");
                         addLog(message);
 
-                        foreach (object adjent_n in adjacents)
+                        foreach (object adjacent_n in adjacents)
                         {
-                            GameObject adjent = (GameObject)adjent_n;
-                            main.selectNode(adjent, colorLight, Color.white, false);
+                            GameObject adjacent = (GameObject)adjacent_n;
+                            main.selectNode(adjacent, colorLight, Color.white, false);
                         }
 
                         // In a simple graph (multi-edges and loops are excluded by the

@@ -1352,9 +1352,8 @@ public class Api : UnityEngine.MonoBehaviour
                     if ((t % grid_size) == 0)
                     {
                         pointsAux = new UnityEngine.Vector3[2];
-                        // Grid lines sit at z = 2, behind edges at edge_depth 5 is not implied;
-                        // they only share the scene with node borders at z = -1 and edges at z =
-                        // 5.
+                        // Grid lines sit at z = 2; node borders are drawn at z = -1 and edges at
+                        // edge_depth (5).
                         pointsAux[0] = new UnityEngine.Vector3(t, y_ini, 2);
                         pointsAux[1] = new UnityEngine.Vector3(t, y_fin, 2);
                         linea = new Vectrosity.VectorLine("Grid_" + nlinea, pointsAux, getLineMaterial(), 1.0F); // Initialize VectorLine object                

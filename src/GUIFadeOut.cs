@@ -17,7 +17,7 @@ public class GUIFadeOut : MonoBehaviour
     public virtual void Start()
     {
         fadeCanvasGroup = (CanvasGroup)gameObject.GetComponent(typeof(CanvasGroup));
-        if ((bool)fadeCanvasGroup)
+        if (fadeCanvasGroup)
             StartCoroutine(fadeOutRoutine());
         else
             Destroy(this);
