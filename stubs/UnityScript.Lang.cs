@@ -40,7 +40,6 @@ namespace UnityScript.Lang
 
         public int Push(object value) { items.Add(value); return items.Count; }
         public int push(object value) { return Push(value); }
-        public int Add(object value) { return Push(value); }
 
         public object Pop()
         {
